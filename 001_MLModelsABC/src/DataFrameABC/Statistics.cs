@@ -1,0 +1,3 @@
+namespace DataFrameABC;
+
+public static class Statistics { }

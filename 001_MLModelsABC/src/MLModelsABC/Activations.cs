@@ -1,0 +1,7 @@
+using LinearAlgebraML;
+
+namespace MLModelsABC;
+
+public static class Activations
+{
+}

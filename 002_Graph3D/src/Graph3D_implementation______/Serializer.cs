@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+using System.Windows.Media.Media3D;
+
+using GraphWPFBase;
+using Graph3D;
+
+namespace Graph3D_implementation______
+{
+	public class CustomBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public void Initialize()
+        {
+        }
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type res;
+            var A = System.Reflection.Assembly.GetExecutingAssembly();
+            var s = typeName + ", " + A.ToString();
+            res = Type.GetType(s);
+            return res;
+        }
+        
+        protected internal CustomBinder() { Initialize(); } 
+	}
+}
+
+namespace Graph3D_implementation______
+{
+	public class ObjectSaver
+	{
+		 public string filename; public Object3D obj;
+		public void InitializeSaver(){
+			if (string.IsNullOrEmpty(filename)) filename = ""; 
+		}
+		public ObjectSaver(string _filename, Object3D _obj)
+		{
+			InitializeSaver();
+			filename = _filename;
+			obj = _obj;
+		}
+		public void Save()
+		{
+			FileStream fs = new FileStream(filename, FileMode.Create);
+			BinaryFormatter bf = new BinaryFormatter();
+			bf.Serialize(fs, obj);
+			fs.Close();
+		}
+		protected internal ObjectSaver() { InitializeSaver(); } 
+	}
+}

@@ -1,0 +1,4 @@
+namespace DataFrameABCCore
+{
+    public enum ColumnType { ctInt, ctFloat, ctStr, ctBool, ctDateTime }
+}

@@ -1,0 +1,4 @@
+namespace MLDatasets
+{
+    public enum TaskType { Classification, Regression, Clustering }
+}

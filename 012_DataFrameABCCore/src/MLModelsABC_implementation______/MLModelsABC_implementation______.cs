@@ -1,0 +1,17 @@
+using System;
+namespace MLModelsABC_implementation______
+{
+    //
+    //Создание экземпляра MLModelsABC
+    //
+    [MLModelsImplMarker]
+    public class MLModelsABC_implementation______
+    {
+        public static void InitMLModelsImpl()
+        {
+        }
+    }
+    public class MLModelsImplMarkerAttribute : Attribute
+    {
+    }
+}

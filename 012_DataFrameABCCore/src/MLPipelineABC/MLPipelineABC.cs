@@ -1,0 +1,14 @@
+using System;
+namespace MLPipelineABC
+{
+    [MLPipelineMarker]
+    public class MLPipelineABC
+    {
+        public static void InitMLPipeline()
+        {
+        }
+    }
+    public class MLPipelineMarkerAttribute : Attribute
+    {
+    }
+}

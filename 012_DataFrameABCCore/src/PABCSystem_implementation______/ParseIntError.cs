@@ -1,0 +1,4 @@
+namespace PABCSystem_implementation______
+{
+    public enum ParseIntError { peNone, peFormat, peOverflow}
+}

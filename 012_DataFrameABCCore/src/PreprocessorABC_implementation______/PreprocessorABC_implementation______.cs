@@ -1,0 +1,17 @@
+using System;
+namespace PreprocessorABC_implementation______
+{
+    //
+    //Создание экземпляра PreprocessorABC
+    //
+    [PreprocessorImplMarker]
+    public class PreprocessorABC_implementation______
+    {
+        public static void InitPreprocessorImpl()
+        {
+        }
+    }
+    public class PreprocessorImplMarkerAttribute : Attribute
+    {
+    }
+}

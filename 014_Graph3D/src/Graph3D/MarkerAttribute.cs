@@ -1,0 +1,11 @@
+using System;
+
+namespace Graph3D
+{
+    public class MarkerAttribute : Attribute
+    {
+        public MarkerAttribute()
+        {
+        }
+    }
+}

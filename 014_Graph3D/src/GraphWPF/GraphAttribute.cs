@@ -1,0 +1,10 @@
+using System;
+
+namespace GraphWPF
+{
+    public class GraphAttribute: Attribute
+    {
+        public GraphAttribute()
+        { }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using PT4;
+using System.Runtime.CompilerServices;
+using System.Windows;
+
+namespace PABCSystem
+{
+    public class MarkerAttribute: System.Attribute
+    {
+      public MarkerAttribute()
+      {
+      }
+    }
+}

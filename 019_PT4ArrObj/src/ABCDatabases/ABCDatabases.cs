@@ -1,0 +1,8 @@
+namespace ABCDatabases
+{
+	public enum ТипПола
+    {
+		Муж, 
+		Жен
+    }
+}

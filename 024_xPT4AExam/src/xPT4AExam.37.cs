@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using System.Numerics;
+using xPT4MakerNetX;
+using static xPT4MakerNetX.pt;
+using static PABCSystem.PABCSystem;
+namespace xPT4AExam
+{
+public partial class xPT4AExam
+{
+public static void TaskH10()
+{
+NewTask(28,
+"Циклы с условиями",
+"Задание #10\n\n" +
+"Дан фрагмент программы, обрабатывающей одномерный целочисленный массив с индексами от 0 до 100.\n\n" +
+"Определите и запишите через пробел без запятых минимальное и максимальное значение массива," +
+"которые будут напечатаны в результате работы программы, если заданы A и B.\n\n" +
+"<pre>"+
+"A := ...{час}A = ' ,A, #10#13 ...{конец_часа}  { A и В – целые числа, A ≤ B}\n" +
+"B := ...{час}B = ' ,B, #10#13  ...{конец_часа}{ A и В – целые числа, A ≤ B }  \n" +
+"nmx := 0;\n" +
+"nm := 999;\n" +
+"FOR i := 1 TO 100 DO \n" +
+"  s[i] := 2 * sqr(i) - 9 * i +1; \n" +
+"  FOR i := 1 TO 100 DO\n" +
+"    BEGINIF ((s[i] < A) or (s[i] > B)) THEN\n" +
+"       BEGIN\n" +
+"          IF nm > s[i] THEN nm := s[i];\n" +
+"          IF nmx < s[i] THEN nmx := s[i];\n" +
+"       END\n" +
+"   END\n" +
+"END;\n" +
+"write(nmx,' ',nm);\n" +
+"</pre>\n");
+Tuple<double, double> ab = Random2x(10.0, 90.0);
+double A = ab.Item1;
+double B = ab.Item2;
+// Redraws both bounds until A is strictly greater than B, so an equal pair is also drawn again.
+while (!(A > B))
+{
+ab = Random2x(10.0, 90.0);
+A = ab.Item1;
+B = ab.Item2;
+}
+Data("A = ", A, "B = ", B);
+// Only elements strictly above B count toward the answer; an element equal to B does not.
+int result = 
+ArrGen(100, A, hk).Where(x=>(x > B))
+.Count();
+Res("", result);
+SetTestCount(9);
+}
+/// <summary>
+/// Subtracts a fixed 2.6 from its argument, e.g. 10.0 gives 7.4.
+/// </summary>
+public static double hk(double a)
+{
+double b = a;
+return b-2.6;
+}
+}
+}
