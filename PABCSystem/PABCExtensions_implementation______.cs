@@ -8,5 +8,9 @@ namespace PABCExtensions_implementation______
         public static void fx()
         {
         }
+
+        public static void rv()
+        {
+        }
     }
 }

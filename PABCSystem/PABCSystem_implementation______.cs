@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Text;
 using System.Threading;
@@ -55,6 +57,99 @@ namespace PABCSystem_implementation______
                 Console.WriteLine(sb.ToString());
                 sb.Clear();
             }
+        }
+
+        /// <summary>
+        /// Runtime start under the name that the ML program calls.
+        /// </summary>
+        public static void qp()
+        {
+            fv();
+        }
+
+        /// <summary>
+        /// Runtime end under the name that the ML program calls.
+        /// </summary>
+        public static void qq()
+        {
+            fw();
+        }
+
+        /// <summary>
+        /// Shuffles a in place (Fisher-Yates) with the given generator.
+        /// </summary>
+        public static void Shuffle<T>(T[] a, Random rnd)
+        {
+            for (int i = a.Length - 1; i > 0; i--)
+            {
+                int j = rnd.Next(i + 1);
+                T t = a[i];
+                a[i] = a[j];
+                a[j] = t;
+            }
+        }
+
+        public static int Clamp(int x, int lo, int hi)
+        {
+            return x < lo ? lo : x > hi ? hi : x;
+        }
+
+        public static U[] ConvertAll<T, U>(T[] a, Func<T, U> f)
+        {
+            return Array.ConvertAll(a, x => f(x));
+        }
+
+        public static int RowCount<T>(T[,] m) => m.GetLength(0);
+
+        public static int ColCount<T>(T[,] m) => m.GetLength(1);
+
+        /// <summary>
+        /// The rows of a matrix as arrays.
+        /// </summary>
+        public static T[][] Rows<T>(T[,] m)
+        {
+            var r = new T[m.GetLength(0)][];
+            for (int i = 0; i < r.Length; i++)
+            {
+                r[i] = new T[m.GetLength(1)];
+                for (int j = 0; j < r[i].Length; j++)
+                    r[i][j] = m[i, j];
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// The columns of a matrix as arrays.
+        /// </summary>
+        public static T[][] Cols<T>(T[,] m)
+        {
+            var r = new T[m.GetLength(1)][];
+            for (int j = 0; j < r.Length; j++)
+            {
+                r[j] = new T[m.GetLength(0)];
+                for (int i = 0; i < r[j].Length; i++)
+                    r[j][i] = m[i, j];
+            }
+            return r;
+        }
+
+        public static string JoinToString<T>(IEnumerable<T> s, string sep)
+        {
+            return string.Join(sep, s.Select(x => PABCSystem.PABCSystem.__ApplyO2S(x)));
+        }
+
+        public static bool @in<T>(T x, T[] a)
+        {
+            return Array.IndexOf(a, x) >= 0;
+        }
+
+        /// <summary>
+        /// Sorts a in place by key; equal keys keep their order.
+        /// </summary>
+        public static void Sort<T, K>(T[] a, Func<T, K> key)
+        {
+            var sorted = a.OrderBy(key).ToArray();
+            Array.Copy(sorted, a, a.Length);
         }
     }
 }

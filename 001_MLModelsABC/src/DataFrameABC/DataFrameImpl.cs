@@ -358,7 +358,7 @@ namespace DataFrameABC
             if (this == null)
                 MLExceptions.MLExceptions.ArgumentNullError("Аргумент {0} равен nil!!Argument {0} is null", "DataFrame");
             if (!(testRatio > 0) || !(testRatio < 1))
-                MLExceptions.MLExceptions.ArgumentError("Некорректное значение testRatio = {0}. Ожидается число в диапазоне (0, 1).Invalid testRatio = {0}. Expected value in range (0, 1).", testRatio);
+                MLExceptions.MLExceptions.ArgumentError("Некорректное значение testRatio = {0}. Ожидается число в диапазоне (0, 1).!!Invalid testRatio = {0}. Expected value in range (0, 1).", testRatio);
 
             var rowCount = this.RowCount();
             if (rowCount < 2)
@@ -412,7 +412,7 @@ namespace DataFrameABC
             if (!this.HasColumn(target))
                 MLExceptions.MLExceptions.ArgumentError("В DataFrame отсутствует столбец \"{0}\"!!DataFrame does not contain column \"{0}\"", target);
             if (!(testRatio > 0) || !(testRatio < 1))
-                MLExceptions.MLExceptions.ArgumentError("Некорректное значение testRatio = {0}. Ожидается число в диапазоне (0, 1).Invalid testRatio = {0}. Expected value in range (0, 1).", testRatio);
+                MLExceptions.MLExceptions.ArgumentError("Некорректное значение testRatio = {0}. Ожидается число в диапазоне (0, 1).!!Invalid testRatio = {0}. Expected value in range (0, 1).", testRatio);
 
             var rowCount = this.RowCount();
             if (rowCount < 2)

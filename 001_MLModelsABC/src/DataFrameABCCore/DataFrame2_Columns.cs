@@ -316,6 +316,18 @@ public class IntColumn : Column
     }
 
     /// <summary>
+    /// Столбец из данных; valid = nil означает, что все значения заданы
+    /// </summary>
+    public IntColumn(string name, int[] data, bool[] valid)
+    {
+        Info = new ColumnInfo(name, ColumnType.ctInt);
+        Data = data;
+        if (valid == null)
+            valid = PABCSystem.PABCSystem.ArrFill(data.Length, true);
+        IsValid = valid;
+    }
+
+    /// <summary>
     /// Возвращает количество строк в столбце
     /// </summary>
     /// <returns>Количество строк в столбце</returns>

@@ -1,6 +1,7 @@
 using System;
 using static MLExceptions.MLExceptions;
 using static PABCSystem.PABCSystem;
+using static DataFrameABCCore.DataFrameABCCore;
 
 namespace DataFrameABCCore
 {

@@ -62,6 +62,18 @@ namespace DataFrameABCCore
 			IsValid = new bool[0];
 		}
 
+		/// <summary>
+		/// Столбец из данных; valid = nil означает, что все значения заданы
+		/// </summary>
+		public DateTimeColumn(string name, DateTime[] data, bool[] valid)
+		{
+			Info = new ColumnInfo(name, ColumnType.ctDateTime);
+			Data = data;
+			if (valid == null)
+				valid = PABCSystem.PABCSystem.ArrFill(data.Length, true);
+			IsValid = valid;
+		}
+
 		public override int RowCount()
 		{
 			int n;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Numerics;
-using PT4;
 using PABCSystem;
 using MLExceptions;
 
@@ -403,7 +402,7 @@ namespace LinearAlgebraML
             }
             int n = wv.RowCount;
             Matrix A = wv.Clone();
-            Matrix V = LinearAlgebraML.Matrix.Identity(n);
+            Matrix V = Matrix.Identity(n);
             double off = 0;
             for (int iter = 0; iter <= maxIter - 1; iter++)
             {
@@ -669,7 +668,7 @@ namespace LinearAlgebraML
         {
             Matrix Result;
 
-            LinearAlgebraML.Matrix.CheckMulSize(A, B);
+            Matrix.CheckMulSize(A, B);
             int rowsCount = A.RowCount;
             int dim = A.ColCount;
             int colsCount = B.ColCount;
@@ -803,7 +802,7 @@ namespace LinearAlgebraML
         {
             Vector Result;
 
-            LinearAlgebraML.Matrix.CheckVecSize(A, x);
+            Matrix.CheckVecSize(A, x);
             Result = new Vector(A.RowCount);
             for (int r = 0; r <= A.RowCount - 1; r++)
             {

@@ -349,6 +349,22 @@ namespace LinearAlgebraML
         }
 
         /// <summary>
+        /// Сумма векторов (новый вектор); a += b использует её
+        /// </summary>
+        public static Vector operator +(Vector a, Vector b)
+        {
+            return op_AdditionAssignment(new Vector(a.fdata), b);
+        }
+
+        /// <summary>
+        /// Произведение вектора на скаляр (новый вектор); a *= alpha использует его
+        /// </summary>
+        public static Vector operator *(Vector a, double alpha)
+        {
+            return op_MultiplicationAssignment(new Vector(a.fdata), alpha);
+        }
+
+        /// <summary>
         /// Возвращает подвектор, состоящий из элементов по указанным индексам
         /// </summary>
         public Vector SubvectorBy(int[] indices)

@@ -1,6 +1,5 @@
 using System;
 using System.Numerics;
-using PT4;
 using PABCSystem;
 using MLExceptions;
 

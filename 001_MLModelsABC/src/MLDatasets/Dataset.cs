@@ -37,7 +37,7 @@ namespace MLDatasets
 
     // Человекочитаемые метки признаков
     // Human-readable feature labels
-    public Dictionary<string, string> FeatureLabels;
+    public Dictionary<string, string> FeatureLabels = new Dictionary<string, string>();
 
     // Человекочитаемые метки значений из столбцов, кодирующих признаки.
     // Метки для значений ищем по имени признака, затем по значению.
@@ -45,7 +45,7 @@ namespace MLDatasets
     // Human-readable labels of values from the columns that encode features.
     // Labels for values are looked up by the feature name, then by the value.
     // For example, FeatureValueLabels["Sex"]["female"] -> "sex_has_value_female"
-    public Dictionary<string, Dictionary<string, string>> ValueLabels;
+    public Dictionary<string, Dictionary<string, string>> ValueLabels = new Dictionary<string, Dictionary<string, string>>();
 
     // Human-readable dataset description
     public string Description;
@@ -346,7 +346,7 @@ namespace MLDatasets
       var columnTypeArr = PABC.Arr(ColumnType.ctStr, ColumnType.ctStr);
       var allowNaArr = PABC.Arr(true, false);
 
-      df.SetSchema(new DataFrameSchema(columnNameArr, columnTypeArr, allowNaArr));
+      df.SetSchema(new DataFrameSchema(columnNameArr, columnTypeArr, null));
 
       result = df;
       return result;

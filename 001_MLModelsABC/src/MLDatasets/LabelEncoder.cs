@@ -46,7 +46,7 @@ public class LabelEncoder
     CheckDataset(ds);
 
     var case1 = ds.Data.GetColumnType(ds.Target);
-    if (case1 == ColumnType.StrColumn)
+    if (case1 == ColumnType.ctStr)
     {
       var strCol = (DataFrameABCCore.StrColumn)(ds.Data.GetColumn(ds.Data.ColumnIndex(ds.Target)));
       var oldLabelsLen = labels == null ? 0 : labels.Length;
@@ -62,7 +62,7 @@ public class LabelEncoder
         labels[r] = strCol.Data[r];
       }
     }
-    else if (case1 == ColumnType.IntColumn)
+    else if (case1 == ColumnType.ctInt)
     {
       var intCol = (DataFrameABCCore.IntColumn)(ds.Data.GetColumn(ds.Data.ColumnIndex(ds.Target)));
       var oldLabelsLen2 = labels == null ? 0 : labels.Length;

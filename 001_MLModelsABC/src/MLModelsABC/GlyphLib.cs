@@ -2,6 +2,7 @@ using System;
 using LinearAlgebraML;
 using MLCoreABC;
 using MLExceptions;
+using ModelHelpers = MLModelsABC_implementation______.MLModelsABC_implementation______;
 
 namespace MLModelsABC
 {

@@ -1,12 +1,9 @@
 using System;
-using System.Numerics;
 using PABCSystem;
 using LinearAlgebraML;
 using MLExceptions;
-using ML;
 using MLUtilsABC;
 using MLCoreABC;
-using MLMetricsABC;
 namespace MLModelsABC
 {
   public class DecisionTreeRegressor : DecisionTreeRegressorBase, IRegressor, IModel, IMatrixStep, IPipelineStep

@@ -293,6 +293,14 @@ namespace MLModelsABC
             return false;
         }
 
+        /// <summary>
+        /// Сбрасывает все поля в значения по умолчанию
+        /// </summary>
+        public void SetDefaults()
+        {
+            this = default(RegSplitResult);
+        }
+
         public static RegSplitResult Invalid()
         {
             RegSplitResult result = default(RegSplitResult);

@@ -1,5 +1,7 @@
 using System;
 using LinearAlgebraML;
+using MLModelsABC_implementation = MLModelsABC_implementation______.MLModelsABC_implementation______;
+using PABCSystem_implementation = PABCSystem_implementation______.PABCSystem_implementation______;
 
 namespace MLModelsABC
 {

@@ -8,15 +8,6 @@ namespace MLModelsABC {
     using LinearAlgebraML;
     using MLCoreABC;
     
-    // Глобальный конфигурационный класс для настройки поведения ML-библиотеки
-    public static class MLConfig
-    {
-        // Флаг, определяющий, выполнять ли проверку матриц на конечность (NaN/Inf) при fit
-        // Значение по умолчанию: true (проверки включены)
-        // Отключите (false) только если данные гарантированно не содержат NaN/Inf для ускорения
-        public static bool ValidateFiniteInputs = true;
-    }
-
     // KNN-классификатор: классифицирует наблюдение голосованием k ближайших соседей среди обучающих выборок,
     // опционально взвешенным по расстоянию до них (Uniform – голосование большинства, Distance – голосование 1 / d)
     public partial class KNNClassifier : KNNBase, IProbabilisticClassifier {

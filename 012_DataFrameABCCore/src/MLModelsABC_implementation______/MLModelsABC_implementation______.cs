@@ -5,7 +5,7 @@ namespace MLModelsABC_implementation______
     //Создание экземпляра MLModelsABC
     //
     [MLModelsImplMarker]
-    public class MLModelsABC_implementation______
+    public partial class MLModelsABC_implementation______
     {
         public static void InitMLModelsImpl()
         {

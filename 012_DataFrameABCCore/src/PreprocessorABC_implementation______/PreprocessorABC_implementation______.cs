@@ -5,7 +5,7 @@ namespace PreprocessorABC_implementation______
     //Создание экземпляра PreprocessorABC
     //
     [PreprocessorImplMarker]
-    public class PreprocessorABC_implementation______
+    public partial class PreprocessorABC_implementation______
     {
         public static void InitPreprocessorImpl()
         {
