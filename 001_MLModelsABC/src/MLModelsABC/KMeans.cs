@@ -416,6 +416,22 @@ namespace MLModelsABC
             return fCenters.RowCount;
         }
 
+        public Vector[] Centers()
+        {
+            Vector[] Result = default(Vector[]);
+            if (!fFitted)
+                MLExceptions.ArgumentError(
+                    "Модель \"{0}\" не обучена. Сначала вызовите Fit()!!Model \"{0}\" is not fitted. Call Fit() first", "KMeans");
+            
+            int L1 = fCenters.RowCount;
+            Array.Resize(ref Result, L1);
+            for (int k = 0; k <= fCenters.RowCount - 1; k++)
+            {
+                Result[k] = fCenters.GetRow(k);
+            }
+            return Result;
+        }// Centers
+
         #endregion
 
         #region Параметры и состояние

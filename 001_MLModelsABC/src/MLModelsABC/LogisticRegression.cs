@@ -13,7 +13,7 @@ namespace MLModelsABC
     // MLModelsABC — Логистическая регрессия
     // =====================================================================
 
-    public class LogisticRegression : IProbabilisticClassifier
+    public class LogisticRegression : IProbabilisticClassifier, IClassifierInternal
     {
         internal Matrix WeightMatrix;
         internal Vector fIntercept;

@@ -9,6 +9,7 @@ namespace Compilers.Tests.QuestionColonTypes
         [Fact]
         public void MainPrintsTheTwelveByTwelveTable()
         {
+            PABCSystem.PABCSystem.__CONFIG__.Clear();
             string output = ConsoleCapture.Run(() => global::QuestionColonTypes.Program.Main());
             string[] rows = output.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(12, rows.Length);
