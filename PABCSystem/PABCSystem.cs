@@ -35,6 +35,19 @@ namespace PABCSystem
         }
 
         /// <summary>
+        /// Writes the values with no separator, then a new line.
+        /// </summary>
+        public static void Writeln(params object[] args)
+        {
+            Console.WriteLine(string.Concat(args.Select(__ApplyO2S)));
+        }
+
+        public static string IntToStr(int x)
+        {
+            return x.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// Text of a value as the runtime shows it: sequences and arrays in brackets, reals with ".".
         /// </summary>
         public static string __ApplyO2S(object o)

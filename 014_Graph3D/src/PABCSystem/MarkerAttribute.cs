@@ -1,5 +1,4 @@
 using System;
-using PT4;
 using System.Runtime.CompilerServices;
 using System.Windows;
 
