@@ -189,6 +189,18 @@ namespace PABCSystem
             b = t;
         }
 
+        // Random numbers
+
+        internal static Random rnd = new Random();
+
+        /// <summary>
+        /// Restarts the random numbers from a seed, so that a run can be repeated.
+        /// </summary>
+        public static void Randomize(int seed)
+        {
+            rnd = new Random(seed);
+        }
+
         // Maths
 
         /// <summary>

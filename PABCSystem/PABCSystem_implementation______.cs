@@ -151,5 +151,18 @@ namespace PABCSystem_implementation______
             var sorted = a.OrderBy(key).ToArray();
             Array.Copy(sorted, a, a.Length);
         }
+
+        public static bool Between(int x, int a, int b) => PABCSystem.PABCSystem.Between(x, a, b);
+
+        public static bool Between(double x, double a, double b) => PABCSystem.PABCSystem.Between(x, a, b);
+
+        /// <summary>
+        /// Index of the first element that fits; -1 if none.
+        /// </summary>
+        public static int FindIndex<T>(T[] a, Func<T, bool> f) => Array.FindIndex(a, x => f(x));
+
+        public static int FindLastIndex<T>(T[] a, Func<T, bool> f) => Array.FindLastIndex(a, x => f(x));
+
+        public static int LastIndexOf<T>(T[] a, T x) => Array.LastIndexOf(a, x);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO.Compression;
-using System.Windows.Forms;
 using PT4MakerNetX;
 
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using GP = PT4MakerNetX.PT4MakerNetX;
+using GP = PT4MakerNetX;
 
 namespace PT4AArray
 {

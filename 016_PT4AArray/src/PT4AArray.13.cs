@@ -1,10 +1,9 @@
 using PT4MakerNetX;
 using System;
-using System.Windows.Forms;
 
 namespace PT4AArray
 {
-    public class PT4AArray
+    public partial class PT4AArray
     {
         public static void TaskD09()
         {

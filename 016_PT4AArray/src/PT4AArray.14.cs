@@ -1,16 +1,14 @@
 using System;
 using println = System.Console;
-using System.Windows.Forms;
 using System.Numerics;
 using PT4MakerNetX;
 using static PT4MakerNetX.PT4MakerNetX;
 using PT=PT4MakerNetX.pt;
-using static g.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace PT4AArray
     {
-    [PT4Task]
-    public class PT4AArray
+    public partial class PT4AArray
         {
         public static void TaskD10()
             {

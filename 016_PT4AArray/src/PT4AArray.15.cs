@@ -1,14 +1,15 @@
 using System;
 using System.Linq;
 using PT4;
-using System.Windows.Forms;
 using PT4;
-using Timer = PT4.Timer;
-using static PT4.PT4;
+using PT4MakerNetX;
+using static PT4MakerNetX.pt;
+using static PT4MakerNetX.PT4MakerNetX;
+using static PABCSystem.PABCSystem;
 
 namespace PT4AArray
 {
-public class PT4AArray
+public partial class PT4AArray
 {
 	public static void TaskD12()
 	{

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Collections.Generic;
  
 using PABCSystem; 
-using PABCExtension;
-using System.Windows.Forms;
  
 using io = System.IO;
 using static PABCSystem.PABCSystem;
@@ -14,8 +12,7 @@ using static PABCSystem.PABCSystem;
 
 namespace PT4AArray 
 { 
-    [PT4MMPU]
-    public class PT4AArray
+    public partial class PT4AArray
     {
         /// <summary>
         /// All three tasks open their description with this first line.

@@ -1,9 +1,8 @@
 using System;
 using System.Linq;
-using System.Windows.Forms;
 using PT4MakerNetX;
 using static PT4MakerNetX.PT4MakerNetX;
-using static pabcSystem_namespace.PABCSystem;
+using static PABCSystem.PABCSystem;
 using HT = System.Collections.Hashtable;
 
 namespace PT4AArray
@@ -12,7 +11,7 @@ namespace PT4AArray
   /// Three array tasks in one group. Each one posts N and the array as input, then the expected
   /// array as the result.
   /// </summary>
-  public class PT4AArray
+  public partial class PT4AArray
   {
     public static void TaskE6()
     {

@@ -26,19 +26,19 @@ namespace PT4AArray
         {
             var res = true;
             var x = a;
-            return !PABCSystem.PABCSystem.Odd(x) && res && PABCSystem.PABCSystem_implementation______.Between(x, 10, 99);
+            return !PABCSystem.PABCSystem.Odd(x) && res && PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 10, 99);
         }
 
         public static bool Ras2(int a)
         {
             var x = a;
-            return (PABCSystem.PABCSystem_implementation______.Between(x, 0, 9));
+            return (PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 0, 9));
         }
         public static bool Ras3(int a)
         {
             var res = true;
             var x = a;
-            return !PABCSystem.PABCSystem.Odd(x) && res && PABCSystem.PABCSystem_implementation______.Between(x, 10, 99);
+            return !PABCSystem.PABCSystem.Odd(x) && res && PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 10, 99);
         }
 
         static public void TaskA5()
@@ -61,19 +61,19 @@ namespace PT4AArray
         {
             var res = true;
             var x = a;
-            return PABCSystem.PABCSystem.Odd(x) && res && PABCSystem.PABCSystem_implementation______.Between(x, 100, 999);
+            return PABCSystem.PABCSystem.Odd(x) && res && PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 100, 999);
         }
 
         public static bool Ras5(int a)
         {
             var x = a;
-            return (PABCSystem.PABCSystem_implementation______.Between(x, 0, 9));
+            return (PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 0, 9));
         }
         public static bool Ras6(int a)
         {
             var res = true;
             var x = a;
-            return PABCSystem.PABCSystem.Odd(x) && res && PABCSystem.PABCSystem_implementation______.Between(x, 100, 999);
+            return PABCSystem.PABCSystem.Odd(x) && res && PABCSystem_implementation______.PABCSystem_implementation______.Between(x, 100, 999);
         }
 
         //Вывести в обратном порядке элементы введённого с клавиатуры массива.

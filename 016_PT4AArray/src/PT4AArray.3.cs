@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using g;
 using PT4MakerNetX;
 
 namespace PT4AArray
 {
+    using PABCSystem = PABCSystem.PABCSystem;
     public partial class PT4AArray
     {
         public static void TaskA7()

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Windows.Forms;
 using PABCSystem;
 using PT4MakerNetX;
 using PT4AArray;

@@ -2,15 +2,11 @@ using System;
 using PT4MakerNetX;
 using static PT4MakerNetX.PT4MakerNetX;
 using System.Numerics;
-using PT4UCL;
 using static System.Math;
 
 using System.Linq;
-using static PT4LA.PT4LA;
-using static PT4LA.TT;
-using g;
 
-using static g.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace PT4AArray
 {
@@ -18,7 +14,7 @@ namespace PT4AArray
   /// Each method registers one task: its wording, random input data, the expected answer and the
   /// number of test runs.
   /// </summary>
-  public class PT4AArray
+  public partial class PT4AArray
   {
     public static void TaskB5()
     {

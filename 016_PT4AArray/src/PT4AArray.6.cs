@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using PT4MakerNetX;
+using PABCSystem;
 namespace PT4AArray
 {
+  using PABCSystem = PABCSystem.PABCSystem;
   public partial class PT4AArray
   {
     /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using PT4MakerNetX;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Numerics;
-using g;
+using g = PABCSystem;
+using j = PABCSystem_implementation______;
 
 namespace PT4AArray
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using PT4MakerNetX;
 
 namespace PT4AArray
@@ -165,7 +164,7 @@ namespace PT4AArray
             // 3 (0 counts). For N = 10 and target -1, a draw succeeds with probability 0.66^10,
             // about 0.016, which is roughly 64 tries. For target 9, the chance is 0.66^9 * 0.34,
             // about 0.008, roughly 122 tries.
-            while (PABCSystem.PABCSystem_implementation______.FindIndex(M, a => a % 3 == 0) != ans)
+            while (PABCSystem_implementation______.PABCSystem_implementation______.FindIndex(M, a => a % 3 == 0) != ans)
                 M = PABCSystem.PABCSystem.ArrRandomInteger(n, 0, 99);
             // Data is shown in this order, N and then the elements, and that is the order the
             // solution reads it.
@@ -173,7 +172,7 @@ namespace PT4AArray
             pt.Data(M);
             // The expected answer is recomputed with the same predicate as the loop, so it equals
             // ans. If the predicate is changed, it must be changed here and in the loop together.
-            pt.Res("", PABCSystem.PABCSystem_implementation______.FindIndex(M, a=>a%3==0));
+            pt.Res("", PABCSystem_implementation______.PABCSystem_implementation______.FindIndex(M, a=>a%3==0));
             // The solution is checked on five generated arrays. Each one goes through the target
             // choice and regeneration above.
             pt.SetTestCount(5);
@@ -340,13 +339,13 @@ namespace PT4AArray
             // values 0..99 are multiples of 5. For N = 10, target 0 needs the first element to
             // match and the other nine not to: 0.2 * 0.8^9, about 0.027, roughly 37 tries. Target
             // -1 has probability 0.8^10, about 0.107.
-            while (PABCSystem.PABCSystem_implementation______.FindLastIndex(M, a => a % 5 == 0) != ans)
+            while (PABCSystem_implementation______.PABCSystem_implementation______.FindLastIndex(M, a => a % 5 == 0) != ans)
                 M = PABCSystem.PABCSystem.ArrRandomInteger(n, 0, 99);
             pt.Data("N = ", n);
             pt.Data(M);
             // Must use the same predicate and search direction as the loop above. Otherwise the
             // stored answer would no longer match the array's construction.
-            pt.Res("", PABCSystem.PABCSystem_implementation______.FindLastIndex(M, a=>a%5==0));
+            pt.Res("", PABCSystem_implementation______.PABCSystem_implementation______.FindLastIndex(M, a=>a%5==0));
             pt.SetTestCount(5);
         }
     }

@@ -2,7 +2,7 @@ using System;
 using PT4MakerNetX;
 using static PT4MakerNetX.PT4MakerNetX;
 using static PT4MakerNetX.pt;
-using static PABCExtension.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace PT4AArray
 {
@@ -12,7 +12,7 @@ namespace PT4AArray
     /// В начале работы каждого из методов вызывается NewTask() - метод, передающий в оболочку данные об очередном задании.
     /// На каждое задание выполняется 5 тестов.
     /// </summary>
-    public class PT4AArray
+    public partial class PT4AArray
     {
 
         /// <summary>

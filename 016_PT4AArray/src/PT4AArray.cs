@@ -1,17 +1,16 @@
 using System;
-using g;
+using g = PABCSystem;
 using System.Collections.Generic;
 using System.Linq;
-using sl;
-using j;
 namespace PT4AArray
 {
+	using PABCSystem = PABCSystem.PABCSystem;
+	using PABCSystem_implementation______ = PABCSystem_implementation______.PABCSystem_implementation______;
 	/// <summary>
 	/// Holds the three array tasks. Each task method follows the same order: NewTask, then generate
 	/// data, then Data, then Res, then SetTestCount.
 	/// </summary>
-	[sl.Attr]
-	public class PT4AArray
+	public partial class PT4AArray
 	{
 		
 		/// <summary>
