@@ -298,7 +298,7 @@ namespace PT4LinqXml {
       DataS("S_1 = ", s1, 45, 1);
       DataS("S_2 = ", s2, 65, 1);
 
-      foreach (var e in d.Root.Descendants().Where(e => e.Name == s1))
+      foreach (var e in d.Root.Descendants().Where(e => e.Name == s1 && e.Ancestors().Count() == 2))
         e.AddBeforeSelf(new XElement(s2, e.Attributes().LastOrDefault(), 
           e.Elements().FirstOrDefault()));
 

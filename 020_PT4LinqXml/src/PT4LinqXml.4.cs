@@ -525,12 +525,12 @@ namespace PT4LinqXml
 		private static List<Struct2> Make2(int n)
 		{
 			y k = new y();
-			List<string> x = MakeDiff<string>(street, RandomN(4, 6));
+			List<string> streets = MakeDiff<string>(street, RandomN(4, 6));
 			k.company1 = MakeDiff<string>(company, RandomN(6, 10));
 			// Every street is combined through k.uv, and each pair is combined with every brand. n
 			// entries are taken from distinct positions of that product, so n must not exceed its
 			// size.
-			return MakeDiff<Struct2>(x.SelectMany(k.uv, (e1, e2) => new x<string, string>(e1, e2)).
+			return MakeDiff<Struct2>(streets.SelectMany(k.uv, (e1, e2) => new x<string, string>(e1, e2)).
 				SelectMany(a => brand, (a, e3) => new Struct2(a.e1, a.e2, e3)), n);
 		}
 

@@ -33,24 +33,24 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
       XDocument doc1 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("record",
-                   new XElement("id", XmlConvert.ToString(e.id)),
-                   new XElement("date", XmlConvert.ToString(e.date, "s")),
-                   new XElement("time", XmlConvert.ToString(e.time))
+          select new XElement(ss + "record",
+                   new XElement(ss + "id", XmlConvert.ToString(e.id)),
+                   new XElement(ss + "date", XmlConvert.ToString(e.date, "s")),
+                   new XElement(ss + "time", XmlConvert.ToString(e.time))
                  )
         )
       );
       XDocument doc2 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("time",
+          select new XElement(ss + "time",
                    new XAttribute("id", XmlConvert.ToString(e.id)),
                    new XAttribute("year", XmlConvert.ToString(e.date, "yyyy")),
                    new XAttribute("month", XmlConvert.ToString(e.date.Month)),
@@ -85,14 +85,14 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
       XDocument doc1 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("time",
+          select new XElement(ss + "time",
                    new XAttribute("year", XmlConvert.ToString(e.date, "yyyy")),
                    new XAttribute("month", XmlConvert.ToString(e.date.Month)),
                    new XAttribute("id", XmlConvert.ToString(e.id)),
@@ -105,7 +105,7 @@ namespace PT4LinqXml
           from e in ex
           orderby e.id, e.date.Year, e.date.Month
           select new XElement(
-            "id" + XmlConvert.ToString(e.id),
+            ss + ("id" + XmlConvert.ToString(e.id)),
             new XAttribute("date", XmlConvert.ToString(e.date, "s")),
             XmlConvert.ToString((int)e.time.TotalMinutes)
           )
@@ -140,14 +140,14 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
       XDocument doc1 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("record",
+          select new XElement(ss + "record",
                    new XAttribute("id", XmlConvert.ToString(e.id)),
                    new XAttribute("date", XmlConvert.ToString(e.date, "s")),
                    new XAttribute("time", XmlConvert.ToString(e.time))
@@ -159,11 +159,11 @@ namespace PT4LinqXml
           from e in ex
           group e by e.id into cl
           orderby cl.Key
-          select new XElement("client",
+          select new XElement(ss + "client",
                    new XAttribute("id", XmlConvert.ToString(cl.Key)),
                    from e in cl
                    orderby e.date.Year, e.date.Month
-                   select new XElement("time",
+                   select new XElement(ss + "time",
                             new XAttribute("year", XmlConvert.ToString(e.date, "yyyy")),
                             new XAttribute("month", XmlConvert.ToString(e.date.Month)),
                             XmlConvert.ToString(e.time)
@@ -210,17 +210,17 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
       XDocument doc1 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("client",
+          select new XElement(ss + "client",
                    new XAttribute("id", XmlConvert.ToString(e.id)),
-                   new XElement("date", XmlConvert.ToString(e.date, "s")),
-                   new XElement("time", XmlConvert.ToString(e.time))
+                   new XElement(ss + "date", XmlConvert.ToString(e.date, "s")),
+                   new XElement(ss + "time", XmlConvert.ToString(e.time))
                  )
         )
       );
@@ -229,14 +229,14 @@ namespace PT4LinqXml
           from e in ex
           group e by e.date.Year into yr
           orderby yr.Key descending
-          select new XElement("y" + XmlConvert.ToString(yr.Key),
+          select new XElement(ss + "y" + XmlConvert.ToString(yr.Key),
                    from e in yr
                    group e by e.date.Month into mt
                    orderby mt.Key
-                   select new XElement("m" + XmlConvert.ToString(mt.Key),
+                   select new XElement(ss + "m" + XmlConvert.ToString(mt.Key),
                             from e in mt
                             orderby e.id
-                            select new XElement("client",
+                            select new XElement(ss + "client",
                                      new XAttribute("id", XmlConvert.ToString(e.id)),
                                      new XAttribute("time",
                                        XmlConvert.ToString((int)e.time.TotalMinutes)
@@ -284,7 +284,7 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
@@ -292,11 +292,11 @@ namespace PT4LinqXml
         new XElement(ss + "fitness",
           from e in ex
           group e by e.id into cl
-          select new XElement("id" + XmlConvert.ToString(cl.Key),
+          select new XElement(ss + "id" + XmlConvert.ToString(cl.Key),
                    from e in cl
-                   select new XElement("info",
-                     new XElement("date", XmlConvert.ToString(e.date, "s")),
-                     new XElement("time", XmlConvert.ToString(e.time))
+                   select new XElement(ss + "info",
+                     new XElement(ss + "date", XmlConvert.ToString(e.date, "s")),
+                     new XElement(ss + "time", XmlConvert.ToString(e.time))
                    )
                  )
         )
@@ -306,12 +306,12 @@ namespace PT4LinqXml
           from e in ex
           group e by e.date.Year into yr
           orderby yr.Key
-          select new XElement("year",
+          select new XElement(ss + "year",
                    new XAttribute("value", XmlConvert.ToString(yr.Key)),
                    from e in yr
                    group e by e.id into cl
                    orderby cl.Key
-                   select new XElement("total-time",
+                   select new XElement(ss + "total-time",
                             new XAttribute("id", XmlConvert.ToString(cl.Key)),
                             XmlConvert.ToString((int)cl.Sum(z => z.time.TotalMinutes))
                    )
@@ -360,7 +360,7 @@ namespace PT4LinqXml
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex;  // Отформатированные данные
       XDocument doc1, doc2;
@@ -372,10 +372,10 @@ namespace PT4LinqXml
           new XElement(ss + "fitness",
             from e in ex
             group e by e.id into cl
-            select new XElement("client",
+            select new XElement(ss + "client",
                      new XAttribute("id", XmlConvert.ToString(cl.Key)),
                      from e in cl
-                     select new XElement("info",
+                     select new XElement(ss + "info",
                        new XAttribute("date", XmlConvert.ToString(e.date, "s")),
                        new XAttribute("time", XmlConvert.ToString(e.time))
                      )
@@ -394,14 +394,14 @@ namespace PT4LinqXml
                                   })
             where yr.count >= 3
             orderby yr.Key
-            select new XElement("d" + yr.Key.ToString("yyyy-M"),
+            select new XElement(ss + "d" + yr.Key.ToString("yyyy-M"),
                      new XAttribute("total-time",
                        XmlConvert.ToString((int)yr.total)
                      ),
                      new XAttribute("client-count", XmlConvert.ToString(yr.count)),
                      from e1 in yr.items
                      orderby e1.id
-                     select new XElement("id" + XmlConvert.ToString(e1.id),
+                     select new XElement(ss + "id" + XmlConvert.ToString(e1.id),
                      new XAttribute("time", XmlConvert.ToString((int)e1.time.TotalMinutes)))
             )
           )
@@ -451,18 +451,18 @@ Enumerable.Range(1,\,12) и метод GroupJoin.
 
       string fileName = RandomFileName(5) + ".tst";
 
-      string ss = RandomNamespace();  // Префикс пространства имен
+      XNamespace ss = RandomNamespace();  // Префикс пространства имен
       int n = RandomNN(5, 15, 30, 50);  // Количество элементов
       List<Struct1> ex = Make1(n);  // Отформатированные данные
 
       XDocument doc1 = NewDoc(
         new XElement(ss + "fitness",
           from e in ex
-          select new XElement("client",
+          select new XElement(ss + "client",
                    new XAttribute("id", XmlConvert.ToString(e.id)),
                    new XAttribute("time", XmlConvert.ToString(e.time)),
-                   new XElement("year", XmlConvert.ToString(e.date, "yyyy")),
-                   new XElement("month", XmlConvert.ToString(e.date.Month))
+                   new XElement(ss + "year", XmlConvert.ToString(e.date, "yyyy")),
+                   new XElement(ss + "month", XmlConvert.ToString(e.date.Month))
                  )
         )
       );
@@ -471,12 +471,12 @@ Enumerable.Range(1,\,12) и метод GroupJoin.
           from e in ex
           group e by e.date.Year into yr
           orderby yr.Key
-          select new XElement("y" + XmlConvert.ToString(yr.Key),
+          select new XElement(ss + "y" + XmlConvert.ToString(yr.Key),
             from e in Enumerable.Range(1, 12).GroupJoin(yr, k => k, 
                                                         z => z.date.Month,
                                                         (k, g) => new { Key = k, sm = g })
             orderby e.Key
-            select new XElement("m" + XmlConvert.ToString(e.Key),
+            select new XElement(ss + "m" + XmlConvert.ToString(e.Key),
                      new XAttribute("total-time", 
                        XmlConvert.ToString((int)e.sm.Sum(z => z.time.TotalMinutes))
                      ),

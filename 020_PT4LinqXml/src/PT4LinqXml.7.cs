@@ -50,25 +50,18 @@ namespace PT4LinqXml
 в которых отсутствуют задолжники, не отображаются. 
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             List<Struct3> list = Make3(n);
             XDocument res = NewDoc(new XElement(
                 ss + "debts",
                 from e in list group e by e.house into g orderby g.Key select new XElement(
-                    ss + "debts",
-                    from e in g group e by e.flat into g2 orderby g2.Key select new XElement(
-                        ss + "debts",
-                        from e in g2 orderby e.flat select new XElement(
-                            ss + "flat" + e.flat,
-                            new XAttribute("name", Name(e.house, e.flat)),
-                            from e2 in list where e2.ss == e.ss && e2.house == e.house && e2.flat == e.flat select new XElement(
-                                "debt",
-                                new XAttribute("value", E2(e2.debt))
-                            )
-                        ),
-                        new XAttribute("total-debt", E2(g2.Sum(e => e.debt))),
-                        new XAttribute("count", g2.Count())
+                    ss + "house",
+                    new XAttribute("number", g.Key),
+                    from e in g select new XElement(
+                        ss + e.name.Replace(' ', '_'),
+                        new XElement(ss + "flat", new XAttribute("value", e.flat)),
+                        new XElement(ss + "debt", new XAttribute("value", e.debt))
                     )
                 )
             ));
@@ -76,15 +69,14 @@ namespace PT4LinqXml
                 ss + "debts",
                 from e in list
                 group e by e.house into g orderby g.Key select new XElement(
-                    "house" + g.Key,
-                    from e in g group e by e.flat into g2 orderby g2.Key select new XElement(
-                        "entrance" + g2.Key, 
+                    ss + ("house" + g.Key),
+                    from e in g group e by e.entrance into g2 orderby g2.Key select new XElement(
+                        ss + ("entrance" + g2.Key), 
                         new XAttribute("total-debt", E2(g2.Sum(e => e.debt))),
                         new XAttribute("count", g2.Count()),
                         from e in g2 orderby e.flat select new XElement(
-                            ss + "flat" + e.flat,
-                            new XAttribute("name", Name(e.house, e.flat)),
-                            from e2 in list where e2.ss == e.ss && e2.house == e.house && e2.flat == e.flat select new XElement("value", E2(e2.debt))
+                            ss + ("flat" + e.flat),
+                            new XAttribute("name", e.name)
                         )
                     )
                 )
@@ -135,24 +127,18 @@ namespace PT4LinqXml
 в которых отсутствуют задолжники, не отображаются. 
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             List<Struct3> list = Make3(n);
             XDocument res = NewDoc(new XElement(
                 ss + "debts",
                 from e in list
                 group e by e.house into g orderby g.Key select new XElement(
-                    "house" + g.Key,
-                    from e in g group e by e.flat into g2 orderby g2.Key select new XElement(
-                        "entrance" + g2.Key,
-                        new XAttribute("avr-debt", (int)(g2.Sum(e => e.debt) / 100 / g2.Count())),
-                        new XAttribute("count", g2.Count()),
-                        from e in g2 where e.debt >= (int)(g2.Sum(x => x.debt) / 100 / g2.Count()) * 100 orderby e.flat select new XElement(
-                            "debt",
-                            new XAttribute("name", Name(e.house, e.flat)),
-                            new XAttribute("flat", e.flat),
-                            E2(e.debt)
-                        )
+                    ss + ("house" + g.Key),
+                    from e in g select new XElement(
+                        ss + ("flat" + e.flat),
+                        new XAttribute("name", e.name),
+                        new XAttribute("debt", e.debt)
                     )
                 )
             ));
@@ -160,14 +146,22 @@ namespace PT4LinqXml
                 ss + "debts",
                 from e in list
                 group e by e.house into g orderby g.Key select new XElement(
-                    ss + "debts",
-                    from e in g group e by e.flat into g2 orderby g2.Key select new XElement(
-                        ss + "debts",
-                        from e in g2 where e.debt >= (int)(g2.Sum(x => x.debt) / 100 / g2.Count()) * 100 
+                    ss + "house",
+                    new XAttribute("number", g.Key),
+                    from e in g group e by e.entrance into g2 orderby g2.Key
+                    // The average in roubles: the total in kopecks divided by (count * 100), an integer division.
+                    let avr = (int)Math.Round(g2.Sum(x => x.debt) * 100) / (g2.Count() * 100)
+                    select new XElement(
+                        ss + "entrance",
+                        new XAttribute("number", g2.Key),
+                        new XAttribute("count", g2.Count()),
+                        new XAttribute("avr-debt", avr),
+                        from e in g2 where e.debt >= avr 
                         orderby e.flat select new XElement(
-                            ss + "flat" + e.flat,
-                            new XAttribute("name", Name(e.house, e.flat)),
-                            new XElement("debt", E2(e.debt))
+                            ss + "debt",
+                            new XAttribute("flat", e.flat),
+                            new XAttribute("name", e.name),
+                            E2(e.debt)
                         )
                     )
                 )
@@ -212,19 +206,20 @@ namespace PT4LinqXml
 а их дочерние элементы \= по возрастанию номеров этажей. 
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             List<Struct3> list = Make3(n);
             XDocument res = NewDoc(new XElement(
                 ss + "debts",
-                from e in list select new XElement(e.ss + "addr" + e.house + "-" + e.flat, E2(e.debt))
+                from e in list select new XElement(ss + ("addr" + e.house + "-" + e.flat), E2(e.debt))
             ));
             XDocument doc = NewDoc(new XElement(
                 ss + "debts",
                 from e in list group e by e.house into g orderby g.Key select new XElement(
-                    "house" + g.Key,
-                    from e in g group e by e.flat into g2 orderby g2.Key select new XElement(
-                        "floor" + g2.Key,
+                    ss + ("house" + g.Key),
+                    // All nine floors are shown, those without debtors with zeros.
+                    from f in Enumerable.Range(1, 9) join e in g on f equals e.floor into g2 select new XElement(
+                        ss + ("floor" + f),
                         new XAttribute("count", g2.Count()),
                         new XAttribute("total-debt", E2(g2.Sum(e => e.debt)))
                     )
@@ -263,24 +258,26 @@ namespace PT4LinqXml
 Порядок следования элементов первого уровня не изменять.
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             List<Struct4> list = Make4(n);
             XDocument res = NewDoc(new XElement(
                 ss + "pupils",
                 from e in list select new XElement(
-                    ss + "subject",
-                    new XAttribute("name", e.subject),
-                    new XAttribute("mark", e.mark)
+                    ss + "record",
+                    new XElement(ss + "class", e.cl),
+                    new XElement(ss + "name", e.name),
+                    new XElement(ss + "subject", e.subject),
+                    new XElement(ss + "mark", e.mark)
                 )
             ));
             XDocument doc = NewDoc(new XElement(
                 ss + "pupils",
                 from e in list select new XElement(
-                    "mark",
+                    ss + "mark",
                     new XAttribute("subject", e.subject),
-                    new XElement("name", new XAttribute("class", e.cl), e.name),
-                    new XElement("value", e.mark)
+                    new XElement(ss + "name", new XAttribute("class", e.cl), e.name),
+                    new XElement(ss + "value", e.mark)
                 )
             ));
             DataS(@"Имя XML-документа: ", fname, 0, 1);
@@ -310,7 +307,7 @@ namespace PT4LinqXml
 а для одинаковых предметов \= по возрастанию оценок.
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             while (true)
             {
@@ -318,9 +315,11 @@ namespace PT4LinqXml
                 XDocument res = NewDoc(new XElement(
                     ss + "pupils",
                     from e in list select new XElement(
-                        ss + "subject",
-                        new XAttribute("name", e.subject),
-                        new XAttribute("mark", e.mark)
+                        ss + "pupil",
+                        new XAttribute("class", e.cl),
+                        new XAttribute("name", e.name),
+                        new XElement(ss + "subject", e.subject),
+                        new XElement(ss + "mark", e.mark)
                     )
                 ));
                 XDocument doc = NewDoc(new XElement(
@@ -328,7 +327,7 @@ namespace PT4LinqXml
                 from e in list
                 orderby e.cl, e.name, e.subject, e.mark
                 select new XElement(
-                    "class" + e.cl,
+                    ss + ("class" + e.cl),
                     new XAttribute("name", e.name),
                     new XAttribute("subject", e.subject),
                     e.mark
@@ -374,7 +373,7 @@ namespace PT4LinqXml
 уровня, имеющие общего родителя, должны быть отсортированы по убыванию оценок.
 ");
             string fname = RandomFileName(5) + ".tst";
-            string ss = RandomNamespace();
+            XNamespace ss = RandomNamespace();
             int n = RandomNN(5, 15, 30, 50);
             while (true)
             {
@@ -382,8 +381,10 @@ namespace PT4LinqXml
                 XDocument res = NewDoc(new XElement(
                     ss + "pupils",
                     from e in list select new XElement(
-                        ss + "subject",
-                        new XAttribute("name", e.subject),
+                        ss + "info",
+                        new XAttribute("class", e.cl),
+                        new XAttribute("name", e.name),
+                        new XAttribute("subject", e.subject),
                         new XAttribute("mark", e.mark)
                     )
                 ));

@@ -217,6 +217,9 @@ namespace PT4LinqXml
                 house = flat_house1.house;
                 debt = Math.Round(RandomR(100.0, 2000.0), 2);
             }
+            // Houses have 144 flats in 4 entrances of 9 floors, 4 flats a floor.
+            public int entrance { get { return (flat - 1) / 36 + 1; } }
+            public int floor { get { return (flat - 1) % 36 / 4 + 1; } }
         }
 
         struct class_name

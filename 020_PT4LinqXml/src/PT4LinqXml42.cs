@@ -318,7 +318,7 @@ double?; если атрибут с указанным именем отсутс
 					e.ReplaceAttributes(e.Attributes().Select(e1 => new XAttribute(e1.Name,
 					  new TimeSpan(RandomN(0, 1), RandomN(0, 23), RandomN(0, 59), RandomN(0, 59)))));
 				SourceDoc = new XDocument(Doc);
-                var F = SourceDoc.Descendants().Select(e => (TimeSpan)e.Attribute(S));
+                var F = SourceDoc.Root.DescendantsAndSelf().Attributes(S).Select(a => (TimeSpan)a);
                 var D = new Nullable<TimeSpan>(F.Aggregate((TimeSpan seed, TimeSpan e1) => seed + e1));
 				SourceDoc.Root.SetAttributeValue("total-time", D);
 			} while (LongDoc(SourceDoc));
@@ -351,7 +351,7 @@ TimeSpan? и операцию ?? языка C# (бинарную операци�
 				for (Int32 i = 0; i < 2; i++)
 					RemovePartAttributes(Doc);
 				foreach (XElement e in Doc.Root.DescendantsAndSelf())
-					e.ReplaceAttributes(e.Attributes().Select(e1 => new XAttribute("time",
+					e.ReplaceAttributes(e.Attributes().Take(1).Select(e1 => new XAttribute("time",
 					  new TimeSpan(RandomN(0, 23), RandomN(0, 59), RandomN(0, 59)))));
 				SourceDoc = new XDocument(Doc);
 				var F = SourceDoc.Root.Elements().Select(e1 =>

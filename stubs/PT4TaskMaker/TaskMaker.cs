@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using PT4Engine;
 
 namespace PT4
@@ -84,7 +85,24 @@ namespace PT4
 
         static Item FileItem(string file, int y1, int y2)
         {
-            return new Item { FileName = file, Value = File.ReadAllText(file), X = y1, Y = y2 };
+            return new Item { FileName = file, Value = ReadText(file), X = y1, Y = y2 };
+        }
+
+        /// <summary>
+        /// A file's text: UTF-8 when its bytes are UTF-8, else windows-1251, the engine's code page.
+        /// </summary>
+        static string ReadText(string file)
+        {
+            byte[] b = File.ReadAllBytes(file);
+            try
+            {
+                return new UTF8Encoding(false, true).GetString(b).TrimStart('\uFEFF');
+            }
+            catch (DecoderFallbackException)
+            {
+                Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+                return Encoding.GetEncoding(1251).GetString(b);
+            }
         }
 
         /// <summary>
