@@ -85,6 +85,83 @@ namespace PABCSystem
         {
         }
 
+        public static char Chr(ushort code) => (char)code;
+
+        public static int Ord(char c) => c;
+
+        /// <summary>
+        /// Three random integers in a..b.
+        /// </summary>
+        public static Tuple<int, int, int> Random3(int a, int b) => Tuple.Create(rnd.Next(a, b + 1), rnd.Next(a, b + 1), rnd.Next(a, b + 1));
+
+        /// <summary>
+        /// Three random reals in [a, b).
+        /// </summary>
+        public static Tuple<double, double, double> Random3(double a, double b)
+        {
+            Func<double> r = () => a + rnd.NextDouble() * (b - a);
+            return Tuple.Create(r(), r(), r());
+        }
+
+        public static double Min(double a, double b, double c) => Math.Min(a, Math.Min(b, c));
+
+        public static double Max(double a, double b, double c) => Math.Max(a, Math.Max(b, c));
+
+        public static int Min(int[] a) => a.Min();
+
+        public static int Max(int[] a) => a.Max();
+
+        public static long Product(int[] a) => Product((IEnumerable<int>)a);
+
+        public static long Product(this IEnumerable<int> s) => s.Aggregate(1L, (p, x) => p * x);
+
+        /// <summary>
+        /// s[index] := c, index from 0.
+        /// </summary>
+        public static void StringDefaultPropertySet(ref string s, int index, char c)
+        {
+            var chars = s.ToCharArray();
+            chars[index] = c;
+            s = new string(chars);
+        }
+
+        /// <summary>
+        /// The integers a..b, both ends included.
+        /// </summary>
+        public static IEnumerable<int> Range(int a, int b) => Enumerable.Range(a, Math.Max(0, b - a + 1));
+
+        public static void Each<T>(this IEnumerable<T> s, Action<T> action)
+        {
+            foreach (var x in s)
+                action(x);
+        }
+
+        /// <summary>
+        /// Index of the first element that fits; -1 if none.
+        /// </summary>
+        public static int FindIndex<T>(this T[] a, Func<T, bool> f) => Array.FindIndex(a, x => f(x));
+
+        /// <summary>
+        /// The set element a..b.
+        /// </summary>
+        public static object CreateDiapason(int a, int b) => Range(a, b).ToArray();
+
+        /// <summary>
+        /// A set of the given elements; a range made by CreateDiapason adds all its integers.
+        /// </summary>
+        public static HashSet<object> CreateSet(params object[] items)
+        {
+            var set = new HashSet<object>();
+            foreach (var item in items)
+                if (item is int[] range)
+                    set.UnionWith(range.Cast<object>());
+                else
+                    set.Add(item);
+            return set;
+        }
+
+        public static bool InSet(object x, HashSet<object> set) => set.Contains(x);
+
         public static int IndexOf<T>(this T[] a, T x) => Array.IndexOf(a, x);
 
         /// <summary>
@@ -108,6 +185,10 @@ namespace PABCSystem
     public static class Extensions
     {
         public static bool Odd(this int x) => PABCSystem.Odd(x);
+
+        public static bool Even(this int x) => !PABCSystem.Odd(x);
+
+        public static T[] ArrGen<T>(this int n, Func<int, T> f) => PABCSystem.ArrGen(n, f);
 
         public static bool Between(this int x, int a, int b) => PABCSystem.Between(x, a, b);
 

@@ -152,9 +152,17 @@ namespace PABCSystem_implementation______
             Array.Copy(sorted, a, a.Length);
         }
 
-        public static bool Between(int x, int a, int b) => PABCSystem.PABCSystem.Between(x, a, b);
+        /// <summary>
+        /// a &lt;= x &lt;= b.
+        /// </summary>
+        public static bool Between<T>(T x, T a, T b) where T : IComparable<T> => a.CompareTo(x) <= 0 && x.CompareTo(b) <= 0;
 
-        public static bool Between(double x, double a, double b) => PABCSystem.PABCSystem.Between(x, a, b);
+        /// <summary>
+        /// b to the power n.
+        /// </summary>
+        public static double exp(float b, int n) => Math.Pow(b, n);
+
+        public static double ec(int b, int n) => Math.Pow(b, n);
 
         /// <summary>
         /// Index of the first element that fits; -1 if none.

@@ -1,6 +1,6 @@
 using System;
 using xPT4MakerNetX;
-using static j.PABCSystem;
+using static PABCSystem.PABCSystem;
 using static xPT4MakerNetX.xPT4MakerNetX;
 namespace xPT4AExam
 {
@@ -8,7 +8,7 @@ namespace xPT4AExam
     /// Task generators for the conditional-loop group; each method registers one task, its input,
     /// its expected answer and its test count.
     /// </summary>
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
 
 

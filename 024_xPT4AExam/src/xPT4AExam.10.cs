@@ -1,15 +1,14 @@
 using System;
 using System.Numerics;
-using xPT4.ABCGlobals;
 using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
+    using PABCSystem = global::PABCSystem.PABCSystem;
     /// <summary>
     /// Скелет ПТ для экзаменационных заданий
     /// </summary>
-    [xPT4]
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         /// <summary>Задание B09. Операции div и mod</summary>
         public static void TaskB09()

@@ -2,11 +2,10 @@ using System;
 using System.Numerics;
 using System.Diagnostics.CodeAnalysis;
 using xPT4MakerNetX;
-using xPT4MakerNetX.Tasks2;
 namespace xPT4AExam
 {
-	[HideAType]
-	public class xPT4AExam
+    using PABCSystem = global::PABCSystem.PABCSystem;
+	public partial class xPT4AExam
 	{
 		public static void TaskB12()
 		{

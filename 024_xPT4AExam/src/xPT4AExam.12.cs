@@ -1,9 +1,9 @@
 using System;
-using System.Windows.Forms;
 using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
+    using j = global::PABCSystem;
   public partial class xPT4AExam
   {
     #region Montage0

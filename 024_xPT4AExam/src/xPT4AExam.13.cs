@@ -4,12 +4,12 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
+    using PT4 = global::PABCSystem;
     /// <summary>
     /// Holds two season tasks that share one number-to-name table: TaskC03 goes from number to name
     /// and TaskC04 goes from name to number.
     /// </summary>
-    [xPT4AExamInterface]
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         /// <summary>
         /// Number-to-name task. A fresh random season number is drawn on every call, so each run

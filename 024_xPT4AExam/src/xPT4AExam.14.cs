@@ -1,11 +1,10 @@
 using System;
-using System.Windows.Forms;
 using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
 
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
 public static void TaskC05()
         {

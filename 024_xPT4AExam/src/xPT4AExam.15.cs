@@ -1,6 +1,5 @@
 using System;
-using System.Windows.Forms;
-using j = PT4tools.j;
+using j = PABCSystem;
 using xPT4MakerNetX;
 
 
@@ -10,8 +9,7 @@ namespace xPT4AExam
     /// Two selection exercises; each states the task, draws one random input and records the
     /// expected answer for it.
     /// </summary>
-    [xPT4]
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         /// <summary>
         /// Builds a string by mapping each byte through ChrAnsi in order; with no bytes it returns

@@ -5,6 +5,7 @@ using pt = xPT4MakerNetX.pt;
 
 namespace xPT4AExam
 {
+    using j = global::PABCSystem;
 public partial class xPT4AExam{
  /// <summary>
  /// TaskC09 defines one exercise on selection statements. It registers the task, draws a random

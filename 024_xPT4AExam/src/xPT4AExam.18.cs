@@ -1,16 +1,12 @@
 using System;
-using System.Windows.Forms;
 using xPT4MakerNetX;
 using PT4;
-using static PT4.PT4Utils;
-using static PT4.PT4Builtins;
-using static PT4.PT4File;
+using static PABCSystem.PABCSystem;
 using static xPT4MakerNetX.xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-    [PT4_entry]    
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         public static void TaskD04()
         {

@@ -6,8 +6,7 @@ using k = PABCSystem_implementation______;
 
 namespace xPT4AExam
 {
-	[Task]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		/// <summary>
 		/// Builds one exercise on a single whole number X. The answer is true only when X is odd

@@ -2,8 +2,7 @@ using System;
 
 namespace xPT4AExam
 {
-	[xPT4ProjectName]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		/// <summary>
 		/// Maps each byte through ChrAnsi in order and joins the characters; an empty argument list

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.Numerics;
 using System.Collections.Generic;
 using System.Collections;
@@ -9,7 +8,7 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
 		private static IEnumerable<int> Progression(int count, int first, Func<int, int> next)
 		{

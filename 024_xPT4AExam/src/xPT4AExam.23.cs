@@ -1,21 +1,13 @@
+using xPT4MakerNetX;
 namespace xPT4AExam
 {
   using System;
-  using System.Windows.Forms;
   using System.Numerics;
   using System.Linq;
-  using xPT4MakerNetX;
   using System.Collections.Generic;
-  using housepower;
-  using static housepower.housepower;
   using static xPT4MakerNetX.xPT4MakerNetX;
-  using static xPT4MakerNetX.Geometry;
-  using TriCoreLibLib;
-  using static TriCoreLibLib.TriCoreLib;
-  using RusPhonetics;
   
-  [ xPT4TaskModelAttribute() ]
-  public class xPT4AExam
+  public partial class xPT4AExam
   {
     /// <summary>
     /// Builds the ratio-three task. The expected answer is the N terms 1, 3, 9, ... up to 3^(N-1),
@@ -34,8 +26,8 @@ namespace xPT4AExam
       // Only M is shown as input, but the expected list is built from N alone. M's bounds are the
       // only link between the shown data and the answer length.
       pt.Data("M = ",                 
-                Random(PABCSystem.PABCSystem.Round(PABCSystem.PABCSystem_implementation______.exp(3f,(N-1))+1),
-                       PABCSystem.PABCSystem.Round(PABCSystem.PABCSystem_implementation______.exp(3f,(N))))); //Округление
+                Random(PABCSystem.PABCSystem.Round(PABCSystem_implementation______.PABCSystem_implementation______.exp(3f,(N-1))+1),
+                       PABCSystem.PABCSystem.Round(PABCSystem_implementation______.PABCSystem_implementation______.exp(3f,(N))))); //Округление
     List<int> arrr=new List<int>(){};
     int QQ = 1;
     for(var i=1; i<=N; ++i){
@@ -99,8 +91,8 @@ namespace xPT4AExam
         
         int N=xPT4MakerNetX.xPT4MakerNetX.Random(4,9);
         pt.Data("M = ",                 
-        Random(PABCSystem.PABCSystem.Round(PABCSystem.PABCSystem_implementation______.exp(4f,(N-1))+1),
-               PABCSystem.PABCSystem.Round(PABCSystem.PABCSystem_implementation______.exp(4f,(N))))); //округление
+        Random(PABCSystem.PABCSystem.Round(PABCSystem_implementation______.PABCSystem_implementation______.exp(4f,(N-1))+1),
+               PABCSystem.PABCSystem.Round(PABCSystem_implementation______.PABCSystem_implementation______.exp(4f,(N))))); //округление
     
     List<int> args=new List<int>(){};
     int QQ = 1;

@@ -10,7 +10,7 @@ namespace xPT4AExam
 	/// Each method builds one task with a random term count, shows it or a bound as input, and
 	/// expects a geometric sequence as the answer.
 	/// </summary>
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		public static void TaskE07()
 		{

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using xPT4MakerNetX;
-using xPT4MakerNetX.Generators;
 using static PABCSystem.PABCSystem;
 
 namespace xPT4AExam
 {
-    [AbcGenerator]
 
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         public static void TaskE10()
         {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using xPT4MakerNetX; 
-using static j.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace xPT4AExam
 { 
@@ -10,7 +10,7 @@ namespace xPT4AExam
     /// Each static Task method below sets up one exercise: text, input data, expected result and
     /// number of tests.
     /// </summary>
-    public class xPT4AExam 
+    public partial class xPT4AExam 
     { 
         //E15.1
         public static void TaskE15()

@@ -4,8 +4,8 @@ using System.Linq;
 
 namespace xPT4AExam 
 {
-	[ApplicationType]
-	public class xPT4AExam
+    using PABCSystem = global::PABCSystem.PABCSystem;
+	public partial class xPT4AExam
 	{
 		/// <summary>
 		/// This is one exercise on summing consecutive integers from 10, with a random length.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Media;
-using System.Windows.Forms;
 using System.Numerics;
 using System.Runtime.CompilerServices;
 

@@ -2,28 +2,13 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Timers;
-using System.Windows.Forms;
-using ExtChars;
-using Utils;
 using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-  [XPT4MakerTestBook]
-  public class xPT4AExam
+    using PABCSystem = global::PABCSystem.PABCSystem;
+  public partial class xPT4AExam
   {
-    /// <summary>
-    /// Appends the ChrAnsi result for each byte, in order. With no bytes the result is an empty
-    /// string.
-    /// </summary>
-    private static string AnsiText(params byte[] codes)
-    {
-      var sb = new StringBuilder();
-      foreach (byte code in codes)
-        sb.Append(PABCSystem.ChrAnsi(code));
-      return sb.ToString();
-    }
-
     public static void TaskA07()
     {
       // The three task lines are joined with "\r". A08 reuses the first and third byte runs and

@@ -1,10 +1,9 @@
-using static j.PABCSystem;
+using static PABCSystem.PABCSystem;
 using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-	[AOP_AExam]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		/// <summary>
 		/// Builds a task whose expected answer is the sum of every integer from A to B inclusive,

@@ -3,12 +3,11 @@ using System.Linq;
 
 using xPT4MakerNetX;
 
-using static PABCRuntime.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace xPT4AExam
 {
-	[PT4BaseFile]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 
 		/// <summary>

@@ -11,8 +11,7 @@ namespace xPT4AExam
  /// Each public static Task method builds one taskbook exercise: task text, input data, expected
  /// result and a test count of nine.
  /// </summary>
- [xPT4AFile]
- public class xPT4AExam
+ public partial class xPT4AExam
  {
 
 

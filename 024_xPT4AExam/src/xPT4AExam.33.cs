@@ -2,7 +2,6 @@ using System;
 using System.Collections; //стеки, очереди
 using System.Collections.Generic; //Списки
 using System.IO; //файлы, папки
-using System.Windows.Forms;
 using System.Numerics; //для длинной арифметики, комплексные числа
 using System.Threading;
 using System.Timers;
@@ -14,6 +13,7 @@ using PABCSystem;
 
 namespace xPT4AExam
 {
+    using PABCSystem_implementation______ = global::PABCSystem_implementation______.PABCSystem_implementation______;
     public partial class xPT4AExam
     {
         public static void TaskH03()

@@ -8,7 +8,7 @@ namespace xPT4AExam
     /// Exercises for the "loops with conditions" group; each shows a start value X and expects the
     /// run of stepped values that stays on one side of zero.
     /// </summary>
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
         #region Циклы с условиями. КР
 

@@ -5,21 +5,8 @@ using System.Text;
 
 namespace xPT4AExam
 {
-    [Standard]
-    public class xPT4AExam
+    public partial class xPT4AExam
     {
-        /// <summary>
-        /// Each code is turned into one character through the ANSI code page, so the task text
-        /// lives only as these byte lists.
-        /// </summary>
-        private static string FromAnsi(params byte[] codes)
-        {
-            var sb = new StringBuilder();
-            foreach (byte code in codes)
-                sb.Append(PABCSystem.PABCSystem.ChrAnsi(code));
-            return sb.ToString();
-        }
-
         public static void TaskH07()
         {
             pt.NewTask(28, "Циклы с условиями",

@@ -5,7 +5,7 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-[AExam]
+    using PABCSystem = global::PABCSystem.PABCSystem;
 public partial class xPT4AExam
 {
   
@@ -39,13 +39,13 @@ public partial class xPT4AExam
           state.b = nextPair.Item2;
       }
       pt.Data("A = ", first, "B = ", state.b);
-      // The answer is the first of 100 terms A, A-4.1, A-8.2, … that lies near zero; for example,
-      // A = 41 gives the eleventh term. First throws if no term qualifies.
-      pt.Res("", PABCSystem.ArrGen(100, first, (x) => x - 4.1).First(state.IsZero));
+      // The answer is the first of 100 terms A, A-4.1, A-8.2, … that lies below B; A > B, and
+      // the terms fall below 10 within the 100 generated, so one always qualifies.
+      pt.Res("", PABCSystem.ArrGen(100, first, (x) => x - 4.1).First(x => x < state.b));
       pt.SetTestCount(9);
   }
 
-  private static string AnsiText(int[] codes)
+  private static string AnsiText(params int[] codes)
   {
       var text = new StringBuilder();
       foreach (int code in codes)

@@ -3,12 +3,11 @@ namespace xPT4AExam
     using System;
     using xPT4MakerNetX;
     using System.Linq;
-    using j;
-    using static j.PABCSystem;
+    using j = global::PABCSystem;
+    using static PABCSystem.PABCSystem;
   
     using MakerNet = xPT4MakerNetX.xPT4MakerNetX;
   
-    [at]
     public partial class xPT4AExam
     {
       public static void TaskH13()

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace xPT4AExam
 {
-  public class xPT4AExam
+  public partial class xPT4AExam
   {
     /// <summary>
     /// Builds text one character at a time, taking each byte as a code in the ANSI code page.
@@ -60,7 +60,7 @@ namespace xPT4AExam
       // both below 10 and above 99.
       var arr = PABCSystem.PABCSystem.ArrGen(n, i => xPT4MakerNetX.xPT4MakerNetX.Random(1, 150));
       xPT4MakerNetX.pt.Data(arr);
-      xPT4MakerNetX.pt.Res("", arr.Count(a => PABCSystem.PABCSystem_implementation______.Between(a, 10, 99)));
+      xPT4MakerNetX.pt.Res("", arr.Count(a => PABCSystem_implementation______.PABCSystem_implementation______.Between(a, 10, 99)));
       xPT4MakerNetX.pt.SetTestCount(9);
     }
 
@@ -75,7 +75,7 @@ namespace xPT4AExam
       var arr = PABCSystem.PABCSystem.ArrGen(n, i => xPT4MakerNetX.xPT4MakerNetX.Random(1, 150));
       xPT4MakerNetX.pt.Data(arr);
       // Generated values stop at 150, so only values from 100 to 150 can be counted here.
-      xPT4MakerNetX.pt.Res("", arr.Count(a => PABCSystem.PABCSystem_implementation______.Between(a, 100, 999)));
+      xPT4MakerNetX.pt.Res("", arr.Count(a => PABCSystem_implementation______.PABCSystem_implementation______.Between(a, 100, 999)));
       xPT4MakerNetX.pt.SetTestCount(9);
     }
   }

@@ -3,18 +3,9 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-  [PT4Task]
-  public class xPT4AExam
+    using j = global::PABCSystem;
+  public partial class xPT4AExam
   {
-    /// <summary>
-    /// Each byte is converted to one character in order, so the result has exactly as many
-    /// characters as there are codes.
-    /// </summary>
-    private static string AnsiText(params byte[] codes)
-    {
-      return new string(Array.ConvertAll(codes, code => j.PABCSystem.ChrAnsi(code)));
-    }
-
     /// <summary>
     /// Дано три числа: A, B, С. Найдите наименьшее из них.
     /// </summary>

@@ -6,8 +6,7 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-	[PT4Class]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		#region I05
 		public static void TaskI05()

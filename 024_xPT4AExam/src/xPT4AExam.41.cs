@@ -7,8 +7,7 @@ namespace xPT4AExam
     using xpt = xPT4MakerNetX.pt;
     using xpn = xPT4MakerNetX.xPT4MakerNetX;
     using k = PABCSystem_implementation______;
-  [xPT4Exam]
-  public class xPT4AExam
+  public partial class xPT4AExam
   {
     /// <summary>
 /// Последовательность 

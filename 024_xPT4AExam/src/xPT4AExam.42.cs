@@ -1,12 +1,13 @@
-[assembly: j.PABCSystem.PABCUses("Utils", "PABCSystem", "PABCSupport", "GraphABC", "xPT4MakerNetX", @"System.Windows.Forms")]
 namespace xPT4AExam
 {
+    using j = global::PABCSystem;
+    using k = global::PABCSystem_implementation______;
 	/// <summary>
 	/// Holds three task generators that run the same steps in order: NewTask, the size N, the list,
 	/// the expected answer, then the test count. The order of the Data calls sets the order the
 	/// inputs are shown in, so a reordering must keep N ahead of the list it describes.
 	/// </summary>
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		/// <summary>
 		/// Counts the real numbers that fall inside the range 2.0 to 6.0.

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using xPT4MakerNetX;
 using static PABCSystem.PABCSystem;
-using static PABCSystemImplementation.PABCSystem_implementation______;
+using static PABCSystem_implementation______.PABCSystem_implementation______;
 
 namespace xPT4AExam
 {

@@ -1,13 +1,12 @@
 using xPT4MakerNetX;
-using PT4 = xPT4MakerNetX.PT;
 using static xPT4MakerNetX.xPT4MakerNetX;
 using System;
-using static xPT4MakerNetX.pas2cs;
 using System.Linq;
-using static PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace xPT4AExam
 {
+    using PT4 = global::xPT4MakerNetX.PT;
   /// <summary>Контейнер всех задач</summary>
 public partial class xPT4AExam
   {

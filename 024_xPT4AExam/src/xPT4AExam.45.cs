@@ -4,8 +4,7 @@ using PABCSystem;
 using xPT4MakerNetX;
 
 namespace xPT4AExam {
-    [xPT4TaskClass]
-    public class xPT4AExam {
+    public partial class xPT4AExam {
         #region  ЗАДАНИЕ 28 (Последовательности. Часть 2)
         /// <summary>
         /// Builds one task: a random list that, half the time, is remapped so no value falls in

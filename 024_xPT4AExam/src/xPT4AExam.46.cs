@@ -1,7 +1,7 @@
 using System.Linq;
 using PABCSystem;
 using xPT4MakerNetX;
-using static PABCSystem;
+using static PABCSystem.PABCSystem;
 using static xPT4MakerNetX.xPT4MakerNetX;
 using static xPT4MakerNetX.pt;
 
@@ -10,11 +10,6 @@ namespace xPT4AExam
 
     public partial class xPT4AExam
     {
-
-        private static string AnsiText(params int[] codes)
-        {
-            return new string(codes.Select(c => ChrAnsi(c)).ToArray());
-        }
 
         public static void TaskJ13()
         // 13-й тип. Проверьте, есть ли отрицательные элементы

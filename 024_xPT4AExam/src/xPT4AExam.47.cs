@@ -4,8 +4,7 @@ using xPT4MakerNetX;
 
 namespace xPT4AExam
 {
-	[xPT4MainAttribute()]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		public static void TaskK01() {
 			pt.NewTask(28, "Последовательности. Часть 3", @"Ученику предлагается исполнить на Кумире алгоритм, записанный ниже на разных языках программирования. Было получено число 48. Какое число надо ввести в алгоритм, чтобы после выполнения программы вывелось 1?

@@ -2,16 +2,15 @@ using xPT4MakerNetX;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using j;
 
 namespace xPT4AExam
 {
+    using PABCSystem = global::PABCSystem.PABCSystem;
 	/// <summary>
 	/// Each Task method builds one exercise: it picks N, shows it as input data and records the
 	/// expected answer.
 	/// </summary>
-	[xPT4CanSolve]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		public static void TaskK05()
 		{

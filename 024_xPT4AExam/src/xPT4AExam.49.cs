@@ -3,6 +3,7 @@ using System.Linq;
 using Object = System.Object;
 
 namespace xPT4AExam {
+    using j = global::PABCSystem;
 public partial class xPT4AExam {
 /// <summary>
 /// Builds one exercise: a 3- to 7-digit N is shown as input, and the expected answer is whether

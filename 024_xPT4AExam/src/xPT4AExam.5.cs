@@ -1,12 +1,11 @@
 using System;
 using static PABCSystem.PABCSystem;
 
-using PT4=xPT4MakerNetX.pt;
 
 namespace xPT4AExam
 {
-    [Attributes.Участник]
-    public class xPT4AExam
+    using PT4 = global::xPT4MakerNetX.pt;
+    public partial class xPT4AExam
     {
         /// <summary>
         /// Традиционная программа

@@ -6,8 +6,7 @@ using System.Linq;
 
 namespace xPT4AExam {
 	/// <summary> Основной класс, для выдачи заданий согласно ЕГЭ. </summary>
-	[xPT4MakerNetX.xDllGenerator("Exam27_3_tasks", false)]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
         /// <summary> Задание: проверить, есть ли в числе N цифра 0. </summary>
         public static void TaskK10()

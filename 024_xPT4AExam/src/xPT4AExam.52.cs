@@ -1,7 +1,8 @@
 using System; using System.Collections.Generic; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Diagnostics; using System.IO;
-using static j.PABCSystem;
+using static PABCSystem.PABCSystem;
 namespace xPT4AExam {
-public class xPT4AExam {
+    using k = global::PABCSystem_implementation______;
+public partial class xPT4AExam {
 public static void fn() {}
 
 public static void inittaskgroup() { 

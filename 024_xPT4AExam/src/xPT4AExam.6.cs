@@ -2,8 +2,8 @@ using System;
 
 namespace xPT4AExam
 {
-    [AsDefaultItem]
-    public class xPT4AExam
+    using PABCSystem = global::PABCSystem.PABCSystem;
+    public partial class xPT4AExam
     {
         /// <summary>
         /// Builds one exam task. It draws three side lengths that form a non-degenerate triangle,

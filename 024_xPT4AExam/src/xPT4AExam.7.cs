@@ -1,5 +1,5 @@
 using System;
-using static j.PABCSystem;
+using static PABCSystem.PABCSystem;
 
 namespace xPT4AExam
 {

@@ -10,18 +10,8 @@ using j=PABCSystem;
 using xPT4MakerNetX;
 namespace xPT4AExam
 {
- [PascalABCCompiler.NETClass] public class xPT4AExam
+ public partial class xPT4AExam
  {
-  /// <summary>
-  /// Converts each byte to a character with ChrAnsi and appends the characters in argument order.
-  /// </summary>
-  private static string AnsiText(params byte[] codes)
-  {
-   var sb=new StringBuilder();
-   foreach(byte c in codes)
-    sb.Append(j.PABCSystem.ChrAnsi(c));
-   return sb.ToString();
-  }
   public static void TaskB05()
   {
    // The task text is two decoded strings joined by a carriage return.

@@ -8,8 +8,7 @@ using xPT4MakerNetX;
 namespace xPT4AExam
 {
 	//Класс для генерации задачника ---begin
-	[at]
-	public class xPT4AExam
+	public partial class xPT4AExam
 	{
 		public static void TaskB07()
 		{

@@ -1,5 +1,5 @@
 using System;
-using Pabc = PT4;
+using Pabc = PABCSystem;
 
 namespace xPT4AExam {
         public partial class xPT4AExam {

@@ -1,0 +1,58 @@
+using System.Linq;
+using PT4Engine;
+using Xunit;
+
+namespace Compilers.Tests.ProblemBook
+{
+    [Collection("Console")]
+    public class ExamTests
+    {
+        static int Int(Item item) => (int)item.Value;
+
+        [Fact]
+        public void GroupRegisters147Tasks()
+        {
+            Groups.Load("xPT4AExam");
+            Assert.Equal("Exam tasks", Book.Subtitle);
+            Assert.Equal(147, Book.Tasks.Count);
+            Assert.Equal("A01", Book.Tasks[0]);
+            Assert.Equal("K15", Book.Tasks[146]);
+            Assert.DoesNotContain(Book.Tasks, t => t.StartsWith("F") || t == "C10" || t == "C11" || t == "C12");
+        }
+
+        [Fact]
+        public void EveryTaskRunsItsNineTests()
+        {
+            Groups.Load("xPT4AExam");
+            foreach (var task in Book.Tasks)
+                for (int test = 1; test <= 9; test++)
+                {
+                    var run = Book.Run(task, test);
+                    Assert.Equal(9, run.TestCount);
+                    Assert.NotEmpty(run.Data);
+                    Assert.NotEmpty(run.Results);
+                }
+        }
+
+        [Fact]
+        public void ExpectedResultsComeFromTheShownData()
+        {
+            Groups.Load("xPT4AExam");
+            // B01 (div and mod): the tens and the units digit of a two-digit number.
+            var b01 = Book.Run("B01", 4);
+            int x = Int(b01.Data[0]);
+            Assert.Equal(new[] { x / 10, x % 10 }, b01.Results.Select(Int));
+            // D06 (progression): 1, 4, 7, ... of N terms.
+            var d06 = Book.Run("D06", 2);
+            int n = Int(d06.Data[0]);
+            Assert.Equal(Enumerable.Range(0, n).Select(i => 1 + 3 * i), ((object[])d06.Results[0].Value).Cast<int>());
+            // G01 (sums): the sum of the first N odd numbers is N squared.
+            var g01 = Book.Run("G01", 7);
+            Assert.Equal(Int(g01.Data[0]) * Int(g01.Data[0]), Int(g01.Results[0]));
+            // H09: the first of A, A-4.1, ... that lies below B.
+            var h09 = Book.Run("H09", 1);
+            double a = (double)h09.Data[0].Value, b = (double)h09.Data[1].Value, first = (double)h09.Results[0].Value;
+            Assert.True(first < b && first + 4.1 >= b - 1e-9 && first <= a);
+        }
+    }
+}
