@@ -29,7 +29,7 @@ internal sealed record RestoreEnvironment(ISettings Settings, IReadOnlyList<Pack
             sourceProvider.IsPackageSourceEnabled("nuget.org"))
             configuredSources = new[] { new PackageSource("https://api.nuget.org/v3/index.json", "nuget.org") };
 
-        PackageSource[] sources = request.Sources == null
+        PackageSource[] sources = request.Sources == null || request.Sources.Count == 0
             ? configuredSources.Where(static source => source.IsEnabled).ToArray()
             : request.Sources.Select(source =>
             {
