@@ -6,9 +6,7 @@ using System.Drawing;
 
 using System.Threading;
 using ICSharpCode.TextEditor;
-using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor.Document;
-using ICSharpCode.TextEditor.Gui.AutocompleteWindow;
 using ICSharpCode.TextEditor.Gui.InsightWindow;
 using PascalABCCompiler.SyntaxTree;
 

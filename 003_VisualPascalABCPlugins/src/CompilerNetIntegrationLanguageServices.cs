@@ -203,7 +203,7 @@ namespace VisualPascalABCPlugins
     {
         private sealed class Subscription
         {
-            public KeyEventHandler Key;
+            public ICSharpCode.TextEditor.TextAreaKeyEventHandler Key;
             public DialogKeyProcessor Dialog;
             public EventHandler Caret;
             public EventHandler LostFocus;
