@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -22,6 +25,10 @@ namespace VisualPascalABCPlugins
         private Net10Navigation navigation;
         private Net10DocumentSymbols symbols;
         private Net10PlatformMenu platform;
+        private Net10CompileWorker worker;
+        private Net10CompilerDisplay display;
+        private ToolStripMenuItem publish;
+        private int nextRequest;
         private readonly Timer restoreButton = new Timer { Interval = 500 };
         private bool modern, available, restoring;
 
@@ -29,6 +36,7 @@ namespace VisualPascalABCPlugins
         internal Net10PlatformMenu Platform => platform;
         internal Net10LanguageDocuments Documents => documents;
         internal Net10Navigation Navigation => navigation;
+        internal ToolStripMenuItem PublishItem => publish;
 
         public void Initialize(IWorkbench workbench)
         {
@@ -54,6 +62,18 @@ namespace VisualPascalABCPlugins
             available = Net10RuntimeAvailability.IsAvailable(workbench.DotnetPath);
             platform.SetAvailable(true, available);
             workbench.MainMenu.Items.Add(platform.Root);
+            worker = new Net10CompileWorker(workbench.DotnetPath, workbench.RuntimeDirectory);
+            display = new Net10CompilerDisplay(workbench.Resource);
+            workbench.CompileRequested += (sender, e) =>
+            {
+                if (!modern) return;
+                e.Handled = true;
+                CompileAsync(e.Run);
+            };
+            publish = Net10MenuItems.CreatePublishItem();
+            publish.Enabled = false;
+            publish.Click += delegate { PublishAsync(); };
+            (workbench.MainMenu.Items["ProgramMenu"] as ToolStripMenuItem)?.DropDownItems.Add(publish);
             // A restore-required notice changes no control by itself: the button is brought up to date here.
             restoreButton.Tick += delegate { status.SetManualRestoreActive(restoring); };
             restoreButton.Start();
@@ -75,6 +95,7 @@ namespace VisualPascalABCPlugins
             navigation.SetActive(modern);
             symbols.SetActive(modern, modern);
             status.SetLanguageRestoreVisible(modern);
+            publish.Enabled = modern;
             status.StartReady(modern, workbench.Resource("READY"));
         }
 
@@ -90,6 +111,72 @@ namespace VisualPascalABCPlugins
                 restoring = false;
                 status.SetManualRestoreActive(false);
             }
+        }
+
+        private Net10EditorSource Source(ICodeFileDocument document)
+        {
+            string text = document.TextEditor.Document.TextContent;
+            return new Net10EditorSource
+            {
+                FileName = document.FileName, Text = text, FromMetadata = document.FromMetadata,
+                Changed = !document.FromMetadata && (!File.Exists(document.FileName) || File.ReadAllText(document.FileName) != text)
+            };
+        }
+
+        /// <summary>
+        /// Compile (or Run): the sources go to the compile worker, its events to the messages and
+        /// the status bar, its response to the error list; after a run the output is cleaned up
+        /// as the IDE's options say.
+        /// </summary>
+        internal async Task<Net10CompileResponse> CompileAsync(bool run)
+        {
+            var main = workbench.DocumentService.CurrentCodeFileDocument;
+            if (main == null) return null;
+            List<Net10SourceFile> files;
+            try { files = Net10SourceSnapshot.Capture(Source(main), workbench.DocumentEvents.GetOpenDocuments().Select(Source)); }
+            catch (InvalidOperationException error) { workbench.AddMessage(error.Message); return null; }
+            status.SetCompilationActive(true);
+            status.BeginOperation();
+            var request = new
+            {
+                id = ++nextRequest, command = "compile", run, mainFile = main.FileName, files,
+                outputDirectory = Net10OutputCleanup.GetDirectory(main.FileName)
+            };
+            Net10CompileResponse response;
+            try
+            {
+                response = await worker.RunAsync(request, value => OnUi(() => display.Handle(value, workbench.AddMessage, status.Update)));
+            }
+            finally { status.SetCompilationActive(false); }
+            workbench.ShowErrors(Net10Diagnostics.Create(response, main.FileName), Net10Diagnostics.ChangeViewTab(response, run));
+            if (run && response.success && !string.IsNullOrEmpty(response.outputFile))
+            {
+                using (var process = Process.Start(new ProcessStartInfo(workbench.DotnetPath, "\"" + response.outputFile + "\"") { UseShellExecute = false }))
+                    await Task.Run(() => process.WaitForExit());
+                Net10OutputCleanup.TryDelete(main.FileName, response.outputFile, workbench.DeleteExe, workbench.DeletePdb);
+            }
+            return response;
+        }
+
+        /// <summary>
+        /// Publish: the worker hands the built program (net10-output/name.exe beside the source)
+        /// to the package services' publisher.
+        /// </summary>
+        internal async Task<Net10CompileResponse> PublishAsync()
+        {
+            var main = workbench.DocumentService.CurrentCodeFileDocument;
+            if (main == null || main.FromMetadata) return null;
+            string output = Path.Combine(Net10OutputCleanup.GetDirectory(main.FileName), Path.GetFileNameWithoutExtension(main.FileName) + ".exe");
+            string temporary = Net10OutputCleanup.CreatePublishDirectory();
+            try
+            {
+                var request = new { id = ++nextRequest, command = "publish", mainFile = main.FileName, outputFile = output, runtimeDirectory = workbench.RuntimeDirectory };
+                var response = await worker.RunAsync(request, value => OnUi(() => display.Handle(value, workbench.AddMessage, status.Update)), temporary);
+                if (response.success) workbench.AddMessage("[.NET 10] " + response.message);
+                else workbench.ShowErrors(Net10Diagnostics.Create(response, main.FileName), true);
+                return response;
+            }
+            finally { Net10OutputCleanup.TryDeletePublishDirectory(temporary); }
         }
 
         private void Navigate(List<Net10NavigationTarget> targets)

@@ -93,6 +93,22 @@ namespace VisualPascalABCPlugins
         /// </summary>
         void ShowErrors(List<Error> errors, bool switchTab);
         void AddMessage(string text);
+        /// <summary>
+        /// The Compile and Run commands; a plug-in that compiles the program sets Handled.
+        /// </summary>
+        event EventHandler<CompileRequestEventArgs> CompileRequested;
+        /// <summary>
+        /// The options to delete the built exe and pdb after a run.
+        /// </summary>
+        bool DeleteExe { get; }
+        bool DeletePdb { get; }
+    }
+
+    public class CompileRequestEventArgs : EventArgs
+    {
+        public CompileRequestEventArgs(bool run) { Run = run; }
+        public bool Run { get; private set; }
+        public bool Handled { get; set; }
     }
 
     /// <summary>

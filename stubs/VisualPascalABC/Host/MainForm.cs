@@ -34,8 +34,10 @@ namespace VisualPascalABC
     {
         readonly MenuStrip menu = new MenuStrip { Name = "menuStrip1" };
         readonly TabControl tabs = new TabControl { Dock = DockStyle.Fill };
-        readonly ListView errors = new ListView { Dock = DockStyle.Bottom, Height = 110, View = View.Details, FullRowSelect = true, Name = "errorList" };
-        readonly ListBox messages = new ListBox { Dock = DockStyle.Bottom, Height = 60, Name = "messages" };
+        readonly TabControl views = new TabControl { Dock = DockStyle.Bottom, Height = 150, Name = "views" };
+        readonly TabPage errorsPage = new TabPage("Список ошибок"), messagesPage = new TabPage("Вывод");
+        readonly ListView errors = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, Name = "errorList" };
+        readonly ListBox messages = new ListBox { Dock = DockStyle.Fill, Name = "messages" };
         readonly StatusStrip status = new StatusStrip { Name = "statusStrip1" };
         readonly List<CodeDocument> documents = new List<CodeDocument>();
         public readonly List<object> Plugins = new List<object>();
@@ -54,14 +56,21 @@ namespace VisualPascalABC
             file.DropDownItems.Add(new ToolStripMenuItem("Открыть…", null, (s, e) => OpenDialog()) { ShortcutKeys = Keys.Control | Keys.O });
             file.DropDownItems.Add(new ToolStripMenuItem("Выход", null, (s, e) => Close()));
             menu.Items.Add(file);
+            var program = new ToolStripMenuItem("Программа") { Name = "ProgramMenu" };
+            program.DropDownItems.Add(new ToolStripMenuItem("Компилировать", null, (s, e) => Compile(false)) { Name = "CompileItem", ShortcutKeys = Keys.Control | Keys.F9 });
+            program.DropDownItems.Add(new ToolStripMenuItem("Выполнить", null, (s, e) => Compile(true)) { Name = "RunItem", ShortcutKeys = Keys.F9 });
+            menu.Items.Add(program);
             errors.Columns.Add("Файл", 200);
             errors.Columns.Add("Строка", 60);
             errors.Columns.Add("Сообщение", 500);
             status.Items.Add(new ToolStripStatusLabel("Готово") { Name = "toolStripStatusLabel5", Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft });
             status.Items.Add(new ToolStripStatusLabel("PascalABC.NET") { Name = "toolStripStatusLabel1" });
+            errorsPage.Controls.Add(errors);
+            messagesPage.Controls.Add(messages);
+            views.TabPages.Add(messagesPage);
+            views.TabPages.Add(errorsPage);
             Controls.Add(tabs);
-            Controls.Add(errors);
-            Controls.Add(messages);
+            Controls.Add(views);
             Controls.Add(status);
             Controls.Add(menu);
             MainMenuStrip = menu;
@@ -79,6 +88,7 @@ namespace VisualPascalABC
         public string Resource(string key) => StringResources.Get(key);
         public ListView ErrorList => errors;
         public ListBox Messages => messages;
+        public bool ErrorListShown => views.SelectedTab == errorsPage;
 
         public void OpenFile(string fileName, int line, int column)
         {
@@ -98,10 +108,24 @@ namespace VisualPascalABC
                 var located = error as CommonCompilerError;
                 errors.Items.Add(new ListViewItem(new[] { located?.FileName ?? "", located == null ? "" : located.Line.ToString(), error.Message }) { Tag = error });
             }
-            if (switchTab) errors.Focus();
+            views.SelectedTab = switchTab ? errorsPage : messagesPage;
         }
 
         public void AddMessage(string text) => messages.Items.Add(text);
+
+        public event EventHandler<CompileRequestEventArgs> CompileRequested;
+        public bool DeleteExe { get; set; }
+        public bool DeletePdb { get; set; }
+
+        /// <summary>
+        /// Compile or Run: a plug-in of the chosen platform takes it.
+        /// </summary>
+        public void Compile(bool run)
+        {
+            var request = new CompileRequestEventArgs(run);
+            CompileRequested?.Invoke(this, request);
+            if (!request.Handled) AddMessage("Компилятор .NET Framework не входит в этот репозиторий.");
+        }
 
         // Documents
         public ICodeFileDocument CurrentCodeFileDocument
