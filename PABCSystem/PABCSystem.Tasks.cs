@@ -87,6 +87,13 @@ namespace PABCSystem
 
         public static char Chr(ushort code) => (char)code;
 
+        public static void Sleep(int milliseconds) => System.Threading.Thread.Sleep(milliseconds);
+
+        /// <summary>
+        /// Ends the program.
+        /// </summary>
+        public static void Halt() => Environment.Exit(0);
+
         public static int Ord(char c) => c;
 
         /// <summary>

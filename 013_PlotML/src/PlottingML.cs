@@ -242,6 +242,12 @@ namespace PlotML
     /// </summary>
     public static class Plot
     {
+        // The unit's start: the UI thread runs before the first plot call.
+        static Plot()
+        {
+            PlotML_implementation______.PlotML_implementation______.LaunchUI();
+        }
+
         internal static void RunUI(Action a)
         {
             if (Dispatcher.CurrentDispatcher == PlotML_implementation______.PlotML_implementation______.uiDispatcher)

@@ -17,7 +17,7 @@ namespace PlotML_implementation______
     //Создание экземпляра PlotML
     //
     [PlotMLMarker]
-    public class PlotML_implementation______
+    public partial class PlotML_implementation______
     {
         //
         //uiThread
@@ -72,9 +72,10 @@ namespace PlotML_implementation______
             if (win != null && rootChart != null && win.Content != rootChart)
             {
                 win.Content = rootChart;
-                rootTitleBlock = null;
-                rootXLabelBlock = null;
-                rootYLabelBlock = null;
+                rootChart.ApplyTemplate();
+                rootTitleBlock = FindTextBlockByName(rootChart, "TitleBlock");
+                rootXLabelBlock = FindTextBlockByName(rootChart, "BottomTitleBlock");
+                rootYLabelBlock = FindTextBlockByName(rootChart, "LeftTitleBlock");
                 gridMode = false;
             }
         }
@@ -301,6 +302,7 @@ namespace PlotML_implementation______
             //Инициализация палитр PlotML
             //
             PlotML.Palettes.InitPalettes();
+            ShowRootChart();
             win.Show();
             Dispatcher.Run();
         }
