@@ -24,6 +24,7 @@ namespace Graph3D
 		internal ClothInternal cloth;
 		internal Stopwatch watch;
 		internal bool isStopped;
+		internal volatile bool isDestroyed;
 		internal System.Threading.ManualResetEvent pauseEvent;
 		
 		public void InitializeState(){
@@ -218,7 +219,7 @@ namespace Graph3D
         
         internal void IntegrationWorker()
         {
-            while (true)
+            while (!isDestroyed)
             {
                 if (isStopped)
                 {
@@ -228,7 +229,21 @@ namespace Graph3D
                 watch.Restart();
                 
                 cloth.Update((double)dt);
+                Thread.Sleep(5);
             }
+        }
+        
+        public override void Destroy()
+        {
+            isDestroyed = true;
+            pauseEvent.Set();
+            Graph3D.OnDrawFrame -= DrawFrame;
+            base.Destroy();
+        }
+        
+        protected internal override Object3D CreateObject()
+        {
+            return new ClothSystemT(X, Y, Z, cloth.Height, cloth.Length, cloth.PoleHeight, texturName);
         }
 	
 	

@@ -473,7 +473,7 @@ namespace Graph3D
         
         public override System.Windows.Media.Media3D.Visual3D CreateModel()
         {
-            var res = new TorusVisual3D();
+            var res = new HelixToolkit.Wpf.ParticleSystem();
             
             return res;
         }

@@ -44,7 +44,8 @@ namespace Graph3D
   internal void DeleteFromObject3DList()
   {
    var oo = this as ObjectWithChildren3D;
-   foreach (Object3D obj in oo.lst) obj.DeleteFromObject3DList();
+   if (oo != null)
+    foreach (Object3D obj in oo.lst) obj.DeleteFromObject3DList();
    Graph3D.Object3DList.Remove(this);
   }
 
@@ -492,7 +493,7 @@ namespace Graph3D
  }
  
  [System.Reflection.DefaultMember("Items")]
- public class ObjectWithMaterial3D : ObjectWithChildren3D
+ public partial class ObjectWithMaterial3D : ObjectWithChildren3D
  {
   public void InitializeMaterial()
   {

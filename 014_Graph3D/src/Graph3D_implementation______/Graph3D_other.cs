@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media.Media3D;
 using System.Windows.Controls;
 using HelixToolkit.Wpf;
-using PT_AbcNamespace;
 using PascalABCCompiler;
 using Graph3D;
 namespace Graph3D_implementation______
