@@ -23,19 +23,23 @@ namespace Graph3D
 		/// </summary>
 		public static event Action<double> OnDrawFrame;
 
+		/// <summary>
+		/// The scene is built on the window's thread without touching this class's static members,
+		/// which would wait for this constructor while it waits for that thread.
+		/// </summary>
 		static Graph3D()
 		{
-			GraphWPFBase.GraphWPFBase.Invoke(() =>
+			hvp = GraphWPFBase.GraphWPFBase.Invoke(() =>
 			{
-				hvp = new Viewport3D
+				var viewport = new Viewport3D
 				{
-					Camera = new PerspectiveCamera(P3D(12, -16, 10), V3D(-12, 16, -10), V3D(0, 0, 1), 45)
+					Camera = new PerspectiveCamera(new Point3D(12, -16, 10), new Vector3D(-12, 16, -10), new Vector3D(0, 0, 1), 45)
 				};
 				var lights = new Model3DGroup();
 				lights.Children.Add(new AmbientLight(Color.FromRgb(64, 64, 64)));
-				lights.Children.Add(new DirectionalLight(Colors.White, V3D(-1, 2, -3)));
-				hvp.Children.Add(new ModelVisual3D { Content = lights });
-				GraphWPFBase.GraphWPFBase.MainWindow.Content = hvp;
+				lights.Children.Add(new DirectionalLight(Colors.White, new Vector3D(-1, 2, -3)));
+				viewport.Children.Add(new ModelVisual3D { Content = lights });
+				GraphWPFBase.GraphWPFBase.MainWindow.Content = viewport;
 				var last = TimeSpan.Zero;
 				CompositionTarget.Rendering += (s, e) =>
 				{
@@ -44,6 +48,7 @@ namespace Graph3D
 						OnDrawFrame?.Invoke((now - last).TotalSeconds);
 					last = now;
 				};
+				return viewport;
 			});
 		}
 

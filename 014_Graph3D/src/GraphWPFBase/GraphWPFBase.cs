@@ -15,21 +15,29 @@ namespace GraphWPFBase
 		public static Window MainWindow;
 		static Dispatcher dispatcher;
 
+		/// <summary>
+		/// The window's thread touches no static member here: it would wait for this constructor,
+		/// which waits for it.
+		/// </summary>
 		static GraphWPFBase()
 		{
 			var ready = new ManualResetEvent(false);
+			Window window = null;
+			Dispatcher windowDispatcher = null;
 			var thread = new Thread(() =>
 			{
-				MainWindow = new Window { Title = "Graph3D", Width = 800, Height = 600 };
-				MainWindow.Closed += (s, e) => Environment.Exit(0);
-				dispatcher = Dispatcher.CurrentDispatcher;
-				MainWindow.Show();
+				window = new Window { Title = "Graph3D", Width = 800, Height = 600 };
+				window.Closed += (s, e) => Environment.Exit(0);
+				windowDispatcher = Dispatcher.CurrentDispatcher;
+				window.Show();
 				ready.Set();
 				Dispatcher.Run();
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			ready.WaitOne();
+			MainWindow = window;
+			dispatcher = windowDispatcher;
 		}
 
 		public static object Invoke(Delegate d, object[] args) => dispatcher.Invoke(d, args);
