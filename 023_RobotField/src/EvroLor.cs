@@ -1,6 +1,8 @@
 namespace RobotField
 {
 	using System;
+	// A row of the field's cells is a line of int codes, 1..100.
+	using Lane = IntLine;
 	
 	public sealed class CellGrid
 	{

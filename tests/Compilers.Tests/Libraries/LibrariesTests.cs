@@ -16,7 +16,7 @@ namespace Compilers.Tests.Libraries
         public void RobotFieldGridsIndexFromOneCloneAndCompareByValue()
         {
             var grid = new CellGrid();
-            var lane = new Lane();
+            var lane = new IntLine();
             lane[100] = 7;
             grid[1] = lane;
             lane[100] = 8; // the grid stored a copy
