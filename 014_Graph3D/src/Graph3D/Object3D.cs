@@ -483,6 +483,7 @@ namespace Graph3D
   {
    var o = this;
    o.DeleteFromObject3DList();
+   Graph3D.Invoke(o.Detach);
   }
 
   /// <summary>

@@ -19,6 +19,20 @@ namespace Graph3D
    return GraphWPFBase.GraphWPFBase.Invoke(CloneT);
   }
 
+  /// <summary>
+  /// Takes the model out of the scene, or out of its parent and the parent's list.
+  /// </summary>
+  internal void Detach()
+  {
+   if (Parent == null)
+    Graph3D.hvp.Children.Remove(model);
+   else
+   {
+    Parent.lst.Remove(this);
+    (Parent.model as ModelVisual3D).Children.Remove(model);
+   }
+  }
+
   internal static Object3D LoadObject3D(string fname)
   {
    return new ModelLoader(fname).Load();
@@ -82,13 +96,7 @@ namespace Graph3D
   {
    Graph3D.Invoke(() =>
    {
-    if (obj.Parent == null)
-     Graph3D.hvp.Children.Remove(obj.model);
-    else
-    {
-     obj.Parent.lst.Remove(obj);
-     (obj.Parent.model as ModelVisual3D).Children.Remove(obj.model);
-    }
+    obj.Detach();
     (model as ModelVisual3D).Children.Add(obj.model);
     lst.Add(obj);
     obj.Parent = this;
@@ -105,24 +113,6 @@ namespace Graph3D
   public Object3D this[int i]
   {
    get { return lst[i]; }
-  }
-
-  /// <summary>
-  /// Also takes the model out of the scene or of its parent.
-  /// </summary>
-  public override void Destroy()
-  {
-   base.Destroy();
-   Graph3D.Invoke(() =>
-   {
-    if (Parent == null)
-     Graph3D.hvp.Children.Remove(model);
-    else
-    {
-     Parent.lst.Remove(this);
-     (Parent.model as ModelVisual3D).Children.Remove(model);
-    }
-   });
   }
 
   public ObjectWithChildren3D(Visual3D model) : base(model)
