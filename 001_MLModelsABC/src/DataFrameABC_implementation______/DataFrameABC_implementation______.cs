@@ -13,7 +13,8 @@ namespace DataFrameABC_implementation______
     {
         /// <summary>
         /// Splits a line into fields on delim, honouring double quotes ("" inside quotes is a
-        /// quote). The arrays grow as needed; unclosedQuote tells a quote left open at the end.
+        /// quote). The arrays grow as needed, and their places past count hold empty fields;
+        /// unclosedQuote tells a quote left open at the end.
         /// </summary>
         public static void ScanFieldsQuoted(string line, char delim, ref int[] starts, ref int[] lens,
             ref bool[] quoted, ref int count, ref bool unclosedQuote)
@@ -65,6 +66,12 @@ namespace DataFrameABC_implementation______
                 if (i >= n)
                     break;
                 i++;
+            }
+            for (int j = count; j < starts.Length; j++)
+            {
+                starts[j] = 1;
+                lens[j] = 0;
+                quoted[j] = false;
             }
         }
 

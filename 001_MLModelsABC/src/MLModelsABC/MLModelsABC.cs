@@ -610,7 +610,7 @@ namespace MLModelsABC
     }
     
     protected internal int[][] BuildInitialNodeOrders(
-      int[] indices
+      int[] indices, int rowCount
       )
     {
       int[][] nodeOrders = default(int[][]);
@@ -629,7 +629,7 @@ namespace MLModelsABC
         }
       }
       bool[] mask = this.BuildMembershipMask(
-      maxIndex + 1, indices
+      System.Math.Max(maxIndex + 1, rowCount), indices
       );
       int featureCount = PABCSystem.PABCSystem.Length(this.fSortedOrders);
       System.Array.Resize<int[]>(ref nodeOrders, featureCount);
@@ -689,7 +689,7 @@ namespace MLModelsABC
     {
       DecisionTreeNode result = default(DecisionTreeNode);
       int[][] nodeOrders0 = this.BuildInitialNodeOrders(
-      indices
+      indices, X.RowCount
       );
       result = this.BuildTreeNode(
       X,

@@ -56,6 +56,17 @@ namespace Compilers.Tests.ML
         }
 
         [Fact]
+        public void CsvRowShorterThanTheHeaderLoadsWithNA()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "name,age,score\nAnn,31,4.5\nBob,27\nCid,45,3.0\n");
+            var df = DataFrame.FromCsv(file);
+            Assert.Equal(3, df.RowCount());
+            Assert.Equal(1, df["score"].MissingCount());
+            Assert.Equal((31 + 27 + 45) / 3.0, df["age"].Mean(), 9);
+        }
+
+        [Fact]
         public void DatasetFromDataSplitsDescribesAndEncodesLabels()
         {
             var df = new DataFrame();
@@ -135,6 +146,16 @@ namespace Compilers.Tests.ML
                 Assert.InRange(m.Fit(X, y).Predict(probe)[0], 3.5, 6.5);
             var scaled = new StandardScaler().Fit(X).Transform(X);
             Assert.Equal(0, scaled.ColumnMeans()[0], 9);
+        }
+
+        [Fact]
+        public void GradientBoostingWithSubsampleFitsAndPredicts()
+        {
+            Matrix X = new double[,] { { 0 }, { 1 }, { 2 }, { 3 }, { 4 }, { 5 }, { 6 }, { 7 } };
+            var y = new Vector(new double[] { 1, 3, 5, 7, 9, 11, 13, 15 });
+            var pred = new GradientBoostingRegressor(200, subsample: 0.7, seed: 1).Fit(X, y).Predict(X);
+            for (int i = 0; i < y.Length; i++)
+                Assert.InRange(pred[i], y[i] - 2, y[i] + 2);
         }
 
         [Fact]
