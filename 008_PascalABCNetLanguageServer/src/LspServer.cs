@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -70,7 +69,7 @@ namespace PascalABCNet.LanguageServer
                     HandleNotification(method, parameters);
                     continue;
                 }
-                if (method.StartsWith("pascalabc/", StringComparison.Ordinal) && method.Contains("NuGet", StringComparison.Ordinal))
+                if (method.StartsWith("pascalabc/", StringComparison.Ordinal) && method.Contains("nuget", StringComparison.OrdinalIgnoreCase))
                     _ = Task.Run(() => ReplyAsync(id, method, parameters)); // restores run while other messages are read
                 else
                     await ReplyAsync(id, method, parameters).ConfigureAwait(false);
@@ -183,7 +182,7 @@ namespace PascalABCNet.LanguageServer
         {
             Packages = packages,
             ProgramFilePath = new Uri(uri).LocalPath,
-            RuntimeIdentifier = RuntimeInformation.RuntimeIdentifier,
+            RuntimeIdentifier = null, // the package services pick this machine's runtime
             LocalPackagesOnly = localOnly,
             ForceRestore = force
         };
@@ -309,14 +308,14 @@ namespace PascalABCNet.LanguageServer
         // LSP SymbolKind and CompletionItemKind numbers.
         private static int SymbolKind(Declaration d) => d.Kind switch
         {
-            DeclarationKind.Program or DeclarationKind.Unit => 2,
+            DeclarationKind.Program or DeclarationKind.Unit => 3,
             DeclarationKind.Class => 5,
             DeclarationKind.Record => 23,
             DeclarationKind.Interface => 11,
             DeclarationKind.Enum => 10,
             DeclarationKind.EnumMember => 22,
             DeclarationKind.Procedure or DeclarationKind.Function => d.Parent != null && d.Parent.IsType ? 6 : 12,
-            DeclarationKind.Constructor => 9,
+            DeclarationKind.Constructor => 6,
             DeclarationKind.Property => 7,
             DeclarationKind.Field => 8,
             DeclarationKind.Constant => 14,

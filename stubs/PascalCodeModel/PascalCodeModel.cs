@@ -34,7 +34,8 @@ namespace PascalCodeModel
         public int Line, Column, EndLine, EndColumn;
         /// <summary>
         /// For a routine or a method: where its body begins and ends (lines), and for a method
-        /// declared in a type, the separate declaration that implements it.
+        /// declared in a type or a routine's header without body, the separate declaration that
+        /// implements it.
         /// </summary>
         public int BodyLine = -1, BodyEndLine = -1;
         public Declaration Implementation;
@@ -94,6 +95,7 @@ namespace PascalCodeModel
         readonly List<Token> tokens;
         readonly int[] lineStarts;
         int pos;
+        bool headersOnly; // in a unit's interface section routines have no body
 
         static readonly HashSet<string> Sections = new HashSet<string> { "var", "const", "type", "procedure", "function", "constructor", "begin", "implementation", "interface", "uses", "initialization", "finalization", "end", "label" };
 
@@ -194,6 +196,8 @@ namespace PascalCodeModel
                         Declarations.Add(Make(Next(), unit ? DeclarationKind.Unit : DeclarationKind.Program, null));
                     SkipTo(";");
                 }
+                else if (Is("interface") || Is("implementation"))
+                    headersOnly = Next().Lower == "interface";
                 else if (!ParseSection(Declarations, null) && Peek() != null)
                     pos++;
             }
@@ -226,7 +230,7 @@ namespace PascalCodeModel
             if (Is("procedure") || Is("function") || Is("constructor") || Is("class") && (Is("procedure", 1) || Is("function", 1)))
             {
                 if (Is("class")) pos++;
-                ParseRoutine(into, owner, true);
+                ParseRoutine(into, owner, !headersOnly);
                 return true;
             }
             if (Is("begin"))
@@ -425,9 +429,10 @@ namespace PascalCodeModel
 
         void Add(List<Declaration> into, Declaration d, Declaration typeOwner)
         {
-            if (typeOwner != null)
+            var earlier = typeOwner != null ? typeOwner.Members : d.Parent == null && !headersOnly ? into : null;
+            if (earlier != null)
             {
-                var declared = typeOwner.Members.FirstOrDefault(m => m.IsRoutine && string.Equals(m.Name, d.Name, StringComparison.OrdinalIgnoreCase) && m.Implementation == null);
+                var declared = earlier.FirstOrDefault(m => m.IsRoutine && string.Equals(m.Name, d.Name, StringComparison.OrdinalIgnoreCase) && m.Implementation == null && m.BodyLine < 0);
                 if (declared != null) declared.Implementation = d;
             }
             into.Add(d);

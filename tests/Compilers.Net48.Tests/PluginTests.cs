@@ -105,6 +105,13 @@ namespace Compilers.Net48.Tests
                 Ide.Key(document, Keys.Control | Keys.Space);
                 Ide.Pump(() => ui.CompletionList.Visible);
                 Assert.Equal(new[] { "1.2.0", "1.0.0" }, Completion(ui));
+                // the chosen item replaces the typed prefix
+                ui.Hide(IntelliSenseHint.None);
+                Ide.Type(document, "1");
+                Ide.Key(document, Keys.Control | Keys.Space);
+                Ide.Pump(() => ui.CompletionList.Visible);
+                ui.ProcessCompletionKey('\t');
+                Assert.Contains("{$package Tiny.Lib 1.2.0}", document.TextEditor.Document.TextContent);
             }
         }
 

@@ -41,7 +41,7 @@ namespace VisualPascalABC
         {
             provider = value;
             area = document.TextEditor.ActiveTextAreaControl.TextArea;
-            start = area.Caret.Offset;
+            start = area.Caret.Offset - (value.PreSelection ?? "").Length; // the item replaces the typed prefix
             list.Items.Clear();
             foreach (var item in value.GenerateCompletionData(document.FileName, area, '\0'))
                 list.Items.Add(item);

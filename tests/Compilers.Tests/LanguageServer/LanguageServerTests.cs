@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using Compilers.Tests.Packages;
 using Xunit;
 
@@ -98,8 +102,10 @@ end.";
             var outline = lsp.Result("pascalabc/documentOutline", new JsonObject { ["uri"] = uri }).AsArray();
             var program = outline.Single(s => (string)s["name"] == "Shapes");
             var point = outline.Single(s => (string)s["name"] == "Point");
+            Assert.Equal(3, (int)program["kind"]);
             Assert.Equal(5, (int)point["kind"]);
             Assert.Equal(new[] { "X", "Y", "Create", "Distance" }, point["children"].AsArray().Select(c => (string)c["name"]));
+            Assert.Equal(6, (int)point["children"][2]["kind"]);
             Assert.Contains(outline, s => (string)s["name"] == "Show" && (int)s["kind"] == 12);
             // origin. -> the members of Point
             var items = lsp.Result("textDocument/completion", new JsonObject
@@ -121,6 +127,36 @@ end.";
             Assert.Equal(8, (int)definition["range"]["start"]["line"]);
             var body = lsp.Result("textDocument/implementation", Position(uri, 5, 14)).AsArray().Single();
             Assert.Equal(15, (int)body["range"]["start"]["line"]);
+            // a unit: interface headers have no body, and each leads to its implementation
+            lsp.Open("file:///tmp/geo.pas", "unit Geo;\ninterface\nfunction Dist(a, b: real): real;\nprocedure Swap(var a, b: real);\n" +
+                "implementation\nfunction Dist(a, b: real): real;\nbegin\n  Result := Abs(a - b);\nend;\nprocedure Swap(var a, b: real);\nbegin\nend;\nend.");
+            var unit = lsp.Result("pascalabc/documentOutline", new JsonObject { ["uri"] = "file:///tmp/geo.pas" }).AsArray();
+            Assert.Equal(new[] { "Geo", "Dist", "Swap", "Dist", "Swap" }, unit.Select(s => (string)s["name"]));
+            Assert.Equal(3, (int)unit[0]["kind"]);
+            Assert.Empty(unit[1]["children"].AsArray());
+            var distBody = lsp.Result("textDocument/implementation", Position("file:///tmp/geo.pas", 2, 10)).AsArray().Single();
+            Assert.Equal(5, (int)distBody["range"]["start"]["line"]);
+        }
+
+        [Fact]
+        public void ANuGetRequestLeavesTheReadingLoop()
+        {
+            // A feed that takes the connection and never answers.
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var feed = new TestFeed();
+            File.WriteAllText(Path.Combine(feed.Root, "NuGet.Config"), "<configuration><packageSources><clear /><add key=\"silent\" value=\"http://localhost:" +
+                ((IPEndPoint)silent.LocalEndpoint).Port + "/v3/index.json\" /></packageSources></configuration>");
+            string uri = new Uri(feed.Program).AbsoluteUri;
+            using var lsp = new LspSession();
+            lsp.Initialize();
+            lsp.Open(uri, Source);
+            _ = Task.Run(() => lsp.Request("pascalabc/nugetPackageVersions", new JsonObject { ["uri"] = uri, ["prefix"] = "", ["packageId"] = "Tiny.Lib" }, 300));
+            for (int i = 0; i < 500 && !silent.Pending(); i++) Thread.Sleep(20);
+            Assert.True(silent.Pending());
+            var hover = lsp.Request("textDocument/hover", Position(uri, 27, 3), 10)["result"];
+            Assert.Equal("procedure Show(p: Point; title: string)", (string)hover["contents"]["value"]);
+            silent.Stop();
         }
 
         [Fact]
