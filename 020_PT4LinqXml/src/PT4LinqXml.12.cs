@@ -37,22 +37,27 @@ namespace PT4LinqXml
 			string fn = RandomFileName(5) + ".tst";
 			var ns = RandomNamespace();
 			var n = RandomNN(5, 15, 30, 50);
-			var a1 = Make2(n);
 			var k = new BrandStationBuilder();
 			k.ss = ns;
-			var a3 = NewDoc(new XElement(ns + "stations",
-				from c in a1
-				select new XElement(ns + "station",
-					new XElement(ns + "company", c.company),
-					new XElement(ns + "street", c.street),
-					new XElement(ns + "brand", c.brand),
-					new XElement(ns + "price", c.price))));
-			var a2 = NewDoc(new XElement(ns + "stations", a1.Select(k.ToBrandElement)));
-			DataS("Имя XML-документа: ", fn, 0, 1);
-			a2.Save(fn);
-			ResultFileT(fn, 1, 5);
-			a3.Save(fn);
-			DataFileT(fn, 2, 5);
+			while (true)
+			{
+				var a1 = Make2(n);
+				var a3 = NewDoc(new XElement(ns + "stations",
+					from c in a1
+					select new XElement(ns + "station",
+						new XElement(ns + "company", c.company),
+						new XElement(ns + "street", c.street),
+						new XElement(ns + "brand", c.brand),
+						new XElement(ns + "price", c.price))));
+				var a2 = NewDoc(new XElement(ns + "stations", a1.Select(k.ToBrandElement)));
+				if (LongDoc(a2) || LongDoc(a3)) continue;
+				DataS("Имя XML-документа: ", fn, 0, 1);
+				a2.Save(fn);
+				ResultFileT(fn, 1, 5);
+				a3.Save(fn);
+				DataFileT(fn, 2, 5);
+				break;
+			}
 		}
 
 		[SecuritySafeCritical]
@@ -274,25 +279,30 @@ namespace PT4LinqXml
 			var n = RandomNN(5, 15, 30, 50);
 			var k = new BrandStationBuilder();
 			k.ss = ns;
-			var a1 = Make2(n);
-			var a3 = NewDoc(new XElement(ns + "stations", a1.Select(k.ToBrandElement)));
-			var a2 = NewDoc(new XElement(ns + "stations",
-				from c in a1
-				group c by c.company into b
-				orderby b.Key
-				select new XElement(ns + b.Key,
-					new XAttribute("station-count", b.Select(e => e.street).Distinct().Count()),
-					from e in b
-					group e by e.brand into br
-					orderby br.Key
-					select new XElement(ns + ("b" + br.Key),
-						new XAttribute("min-price", br.Min(e => e.price)),
-						new XAttribute("max-price", br.Max(e => e.price))))));
-			DataS("Имя XML-документа: ", fn, 0, 1);
-			a2.Save(fn);
-			ResultFileT(fn, 1, 5);
-			a3.Save(fn);
-			DataFileT(fn, 2, 5);
+			while (true)
+			{
+				var a1 = Make2(n);
+				var a3 = NewDoc(new XElement(ns + "stations", a1.Select(k.ToBrandElement)));
+				var a2 = NewDoc(new XElement(ns + "stations",
+					from c in a1
+					group c by c.company into b
+					orderby b.Key
+					select new XElement(ns + b.Key,
+						new XAttribute("station-count", b.Select(e => e.street).Distinct().Count()),
+						from e in b
+						group e by e.brand into br
+						orderby br.Key
+						select new XElement(ns + ("b" + br.Key),
+							new XAttribute("min-price", br.Min(e => e.price)),
+							new XAttribute("max-price", br.Max(e => e.price))))));
+				if (LongDoc(a2) || LongDoc(a3)) continue;
+				DataS("Имя XML-документа: ", fn, 0, 1);
+				a2.Save(fn);
+				ResultFileT(fn, 1, 5);
+				a3.Save(fn);
+				DataFileT(fn, 2, 5);
+				break;
+			}
 		}
 	}
 }

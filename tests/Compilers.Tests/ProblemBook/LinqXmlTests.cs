@@ -43,6 +43,10 @@ namespace Compilers.Tests.ProblemBook
                     var run = Book.Run(task, test);
                     Assert.Contains(run.Data, i => i.FileName != null);
                     Assert.NotEmpty(run.Results);
+                    // the fuel-station tasks keep their rows within the group's 70 columns
+                    if (new[] { "68", "69", "70", "71", "72", "73" }.Contains(task))
+                        foreach (var file in run.Data.Concat(run.Results).Where(i => i.FileName != null))
+                            Assert.True(((string)file.Value).Split('\n').Max(l => l.TrimEnd('\r').Length) <= 70, task + ", test " + test);
                 }
         }
 
