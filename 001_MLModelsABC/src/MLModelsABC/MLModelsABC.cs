@@ -614,22 +614,8 @@ namespace MLModelsABC
       )
     {
       int[][] nodeOrders = default(int[][]);
-      int maxIndex = -1;
-      int i = 0;
-      int last = (indices.Length - 1);
-      if (i <= last) {
-        while (true) {
-          if (indices[i] > maxIndex) {
-            maxIndex = indices[i];
-          }
-          if (i >= last) {
-            break;
-          }
-          i += 1;
-        }
-      }
       bool[] mask = this.BuildMembershipMask(
-      System.Math.Max(maxIndex + 1, rowCount), indices
+      rowCount, indices
       );
       int featureCount = PABCSystem.PABCSystem.Length(this.fSortedOrders);
       System.Array.Resize<int[]>(ref nodeOrders, featureCount);
