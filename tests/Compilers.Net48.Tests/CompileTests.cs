@@ -85,7 +85,7 @@ namespace Compilers.Net48.Tests
                 string output = Net10OutputCleanup.GetDirectory(document.FileName);
                 Directory.CreateDirectory(output);
                 // A small built program where the compile output would be.
-                string runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "runtime");
+                string runtime = Path.Combine(Path.GetDirectoryName(typeof(Ide).Assembly.Location), "runtime");
                 File.Copy(Path.Combine(runtime, "PascalABCNet.PackageServices.dll"), Path.Combine(output, "hello.exe"));
                 File.WriteAllText(Path.Combine(output, "hello.runtimeconfig.json"),
                     "{ \"runtimeOptions\": { \"tfm\": \"net10.0\", \"framework\": { \"name\": \"Microsoft.NETCore.App\", \"version\": \"10.0.0\" } } }");

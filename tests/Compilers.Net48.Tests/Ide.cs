@@ -28,7 +28,7 @@ namespace Compilers.Net48.Tests
         {
             Directory.CreateDirectory(Folder);
             Environment.SetEnvironmentVariable("PASCALABC_DOTNET", dotnetPath);
-            try { Form = VisualPascalABC.Program.Create(AppDomain.CurrentDomain.BaseDirectory); }
+            try { Form = VisualPascalABC.Program.Create(Path.GetDirectoryName(typeof(Ide).Assembly.Location)); }
             finally { Environment.SetEnvironmentVariable("PASCALABC_DOTNET", null); }
             Plugin = Form.Plugins.OfType<Net10Integration>().Single();
             Form.Show();
