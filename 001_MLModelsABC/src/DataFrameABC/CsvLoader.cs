@@ -330,6 +330,19 @@ public static class CsvLoader
             {
                 var ci2 = colIndexMap[i];
                 if (ci2 == -1) continue;
+                if (i >= fieldCount)
+                {
+                    bColValid[ci2][dataRowInv] = false;
+                    continue;
+                }
+                if ((infLong[ci2] || infInt[ci2] || infFloat[ci2] || infDateTime[ci2])
+                    && bScanLengths2[i] >= 2
+                    && line[bScanStarts2[i] - 1] == '"'
+                    && line[bScanStarts2[i] + bScanLengths2[i] - 2] == '"')
+                {
+                    bScanStarts2[i]++;
+                    bScanLengths2[i] -= 2;
+                }
                 if (missingValues == null)
                 {
                     if (IsMissingRange(line, bScanStarts2[i], bScanLengths2[i]))
