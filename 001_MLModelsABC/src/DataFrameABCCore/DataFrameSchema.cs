@@ -204,7 +204,7 @@ public sealed class DataFrameSchema
     public string[] RawNames
     {
         get { return fNames; }
-        set { fNames = value; }
+        set { fIndexByName = value == null ? null : BuildIndex(value); fNames = value; }
     }
 
     /// <summary>
