@@ -441,7 +441,7 @@ namespace LinearAlgebraML
                 double app = A[p, p];
                 double aqq = A[q, q];
                 double apq = A[p, q];
-                if (PABCSystem.PABCSystem.Abs(apq) < tol)
+                if (apq == 0)
                 {
                     continue;
                 }
@@ -483,6 +483,14 @@ namespace LinearAlgebraML
                     double vjq = V[j, q];
                     V[j, p] = c * vjp - s * vjq;
                     V[j, q] = s * vjp + c * vjq;
+                }
+            }
+            off = 0;
+            for (int r2 = 0; r2 <= n - 1; r2++)
+            {
+                for (int c2 = r2 + 1; c2 <= n - 1; c2++)
+                {
+                    off = off + A[r2, c2] * A[r2, c2];
                 }
             }
             double currF = PABCSystem.PABCSystem.Sqrt(off);
