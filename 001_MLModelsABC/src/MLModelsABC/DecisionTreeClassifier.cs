@@ -24,6 +24,7 @@ namespace MLModelsABC
         internal int fMinSamplesLeaf;
         internal bool fFitted;
         internal ISplitCriterion fCriterion;
+        private bool fDefaultCriterion;
         internal Vector fFeatureImportances;
         internal int fRandomSeed;
         internal int fMaxFeatures;
@@ -172,9 +173,10 @@ namespace MLModelsABC
             }
 
             // Create default criterion if not provided
-            if (this.fCriterion == null)
+            if (this.fCriterion == null || this.fDefaultCriterion)
             {
                 this.fCriterion = new GiniCriterion(classes.Length);
+                this.fDefaultCriterion = true;
             }
 
             this.fIndexToClass = classes;
@@ -402,7 +404,7 @@ namespace MLModelsABC
         public IModel Clone()
         {
             var __Result__ = default(IModel);
-            __Result__ = new DecisionTreeClassifier(fMaxDepth, fMinSamplesSplit, fMinSamplesLeaf, fCriterion, fMaxFeatures, fRandomSeed);
+            __Result__ = new DecisionTreeClassifier(fMaxDepth, fMinSamplesSplit, fMinSamplesLeaf, fDefaultCriterion ? null : fCriterion, fMaxFeatures, fRandomSeed);
             return __Result__;
 
         }
