@@ -48,7 +48,7 @@ namespace MLModelsABC
         {
             InitializeRegressorDefaults();
             // Argument validation
-            if (maxDepth < -1)
+            if (maxDepth < -1 || maxDepth == 0)
             {
                 MLExceptions.MLExceptions.ArgumentOutOfRangeError("maxDepth должен быть > 0!!maxDepth must be > 0", maxDepth);
             }

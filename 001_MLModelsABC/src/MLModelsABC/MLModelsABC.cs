@@ -886,7 +886,7 @@ namespace MLModelsABC
           nTrees
           );
       }
-      if (maxDepth < -(1)) {
+      if (maxDepth < -(1) || maxDepth == 0) {
         MLExceptions.MLExceptions.ArgumentOutOfRangeError(
           "maxDepth должен быть > 0!!maxDepth must be > 0",
           maxDepth
