@@ -446,7 +446,7 @@ namespace MLModelsABC
         public IModel Clone()
         {
             IModel result;
-            ClusteringMatrixPipeline copy;
+            UnsupervisedMatrixPipelineBase copy;
             
             if (fModel == null)
             {
@@ -454,7 +454,10 @@ namespace MLModelsABC
             }
             
             // Создание копии
-            copy = new ClusteringMatrixPipeline();
+            copy = (UnsupervisedMatrixPipelineBase)MemberwiseClone();
+            copy.fTransformers = new List<ITransformer>();
+            copy.fModel = null;
+            copy.fFitted = false;
             
             // Клонирование трансформеров
             foreach (var t in fTransformers)
