@@ -87,6 +87,7 @@ namespace MLModelsABC
             for (int i = 0; i <= m - 1; i++)
                 yr[i] = yr[i] - yMean;
 
+            fFitted = false;
             fCoef = new Vector(n);
 
             Vector r = yr.Clone();
