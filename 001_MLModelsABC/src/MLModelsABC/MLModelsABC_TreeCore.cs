@@ -146,7 +146,7 @@ namespace MLModelsABC
                 {
                     string result = "";
 
-                    if (idx >= 0 && idx < view.fFeatureNames.Length
+                    if (view.fFeatureNames != null && idx >= 0 && idx < view.fFeatureNames.Length
                         && view.fFeatureNames[idx] != null
                         && view.fFeatureNames[idx] != "")
                         result = view.fFeatureNames[idx];
