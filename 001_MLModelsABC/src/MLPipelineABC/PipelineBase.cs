@@ -310,7 +310,7 @@ namespace MLPipelineABC
                 MLExceptions.MLExceptions.Error(
                     "Clone модели вернул неподдерживаемый тип (ожидается {0})!!Model Clone returned unsupported type (expected {0})",
                     "UnsupervisedDataPipelineBase");
-            if (clone.fFitted)
+            if (fFitted)
                 MLExceptions.MLExceptions.Error(
                     "Нельзя добавлять шаг после вызова Fit()!!Cannot add step after Fit");
             if (clone.fModel != null)

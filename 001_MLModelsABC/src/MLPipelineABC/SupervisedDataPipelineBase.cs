@@ -296,7 +296,7 @@ namespace MLPipelineABC
             {
                 Error("Clone модели вернул неподдерживаемый тип!!Model Clone returned unsupported type");
             }
-            if (pipeline.fFitted)
+            if (fFitted)
             {
                 Error("Нельзя добавлять шаг после вызова Fit()!!Cannot add step after Fit");
             }
