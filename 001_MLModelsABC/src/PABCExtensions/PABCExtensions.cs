@@ -129,7 +129,7 @@ public class IntSetLongFilter
     public bool Contains(long a)
     {
         var i = true;
-        var res = a >= 0 && a <= 255 && i && NewSet<Int32>.@in((Int32)a, Elements);
+        var res = a >= Int32.MinValue && a <= Int32.MaxValue && i && NewSet<Int32>.@in((Int32)a, Elements);
         return res;
     }
 }
@@ -215,7 +215,7 @@ public class IntSetLongValueFilter
     }
     public bool Contains(long a)
     {
-        var res = NewSet<Int32>.@in((Int32)a, Elements);
+        var res = a >= Int32.MinValue && a <= Int32.MaxValue && NewSet<Int32>.@in((Int32)a, Elements);
         return res;
     }
 }
