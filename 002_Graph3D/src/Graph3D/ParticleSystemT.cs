@@ -482,12 +482,14 @@ namespace Graph3D
         public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) 
         { 
             base.GetObjectData(info, context); 
+            info.AddValue("TextureName", texturName);
         }
         
         // Конструктор Object3D - десериализация
         public ParticleSystemT(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
             : base(info, context) 
         { 
+            try { texturName = info.GetString("TextureName"); } catch (System.Runtime.Serialization.SerializationException) { }
             InitializeTexture(); // Вызов конструктора класса без имени или инициализации локальных переменных; 
         }
         
