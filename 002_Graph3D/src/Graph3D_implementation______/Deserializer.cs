@@ -30,11 +30,13 @@ namespace Graph3D_implementation______
 		
 		public void Load()
 		{
-			FileStream fs = new FileStream(File.filename, FileMode.Open);
-			BinaryFormatter bf = new BinaryFormatter();
-			bf.Binder = new CustomBinder(); 
-			res = bf.Deserialize(fs) as Object3D;
-			fs.Close();
+			using (FileStream fs = new FileStream(File.filename, FileMode.Open))
+			{
+				BinaryFormatter bf = new BinaryFormatter();
+				bf.Binder = new CustomBinder(); 
+				res = bf.Deserialize(fs) as Object3D;
+				fs.Close();
+			}
 			
 		}
 		public ObjectLoader() { Initialize(); } 
