@@ -44,9 +44,15 @@ namespace Graph3D_implementation______
 		public void Save()
 		{
 			FileStream fs = new FileStream(filename, FileMode.Create);
-			BinaryFormatter bf = new BinaryFormatter();
-			bf.Serialize(fs, obj);
-			fs.Close();
+			try
+			{
+				BinaryFormatter bf = new BinaryFormatter();
+				bf.Serialize(fs, obj);
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 		protected internal ObjectSaver() { InitializeSaver(); } 
 	}
