@@ -193,8 +193,19 @@ namespace MPI
 		public extern static double MPI_Wtime();
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
 		public extern static double MPI_Wtick();
-		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
-		public extern static unsafe int MPI_Get_processor_name(char* name, ref int len);
+		public static unsafe int MPI_Get_processor_name(char* name, ref int len)
+		{
+			sbyte* buf = stackalloc sbyte[MPI_MAX_PROCESSOR_NAME];
+			int result = MPI_Get_processor_name_ansi(buf, ref len);
+			for (int i = 0; i < MPI_MAX_PROCESSOR_NAME; i++)
+			{
+				name[i] = (char)(byte)buf[i];
+				if (buf[i] == 0) break;
+			}
+			return result;
+		}
+		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi,EntryPoint="MPI_Get_processor_name")]
+		private extern static unsafe int MPI_Get_processor_name_ansi(sbyte* name, ref int len);
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
 		public extern static int MPI_Initialized(ref int flag);
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
@@ -326,8 +337,12 @@ namespace MPI
 		/// <summary>
 		/// Pass a nonzero commute only if the operation is commutative.
 		/// </summary>
-		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
-		public extern static int MPI_Op_create(ref MPI_User_function func, int commute, ref int op);
+		public static int MPI_Op_create(ref MPI_User_function func, int commute, ref int op)
+		{
+			return MPI_Op_create_native(func, commute, ref op);
+		}
+		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi,EntryPoint="MPI_Op_create")]
+		private extern static int MPI_Op_create_native(MPI_User_function func, int commute, ref int op);
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
 		public extern static int MPI_Op_free(ref int op);  
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
@@ -397,8 +412,12 @@ namespace MPI
 		/// </summary>
 		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
 		public extern static int MPI_Comm_split(int comm, int color, int key, ref int newcomm);
-		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi)]
-		public extern static int MPI_Comm_free(int comm);
+		public static int MPI_Comm_free(int comm)
+		{
+			return MPI_Comm_free_ref(ref comm);
+		}
+		[DllImport(@"mpich.dll",CharSet=CharSet.Ansi,EntryPoint="MPI_Comm_free")]
+		private extern static int MPI_Comm_free_ref(ref int comm);
 		/// <summary>
 		/// status receives MPI_GRAPH, MPI_CART or MPI_UNDEFINED.
 		/// </summary>
