@@ -3,7 +3,7 @@ namespace RobotField
     using System.Collections.Generic;
     using System;
 
-    public sealed class FlagArray : System.Collections.IEnumerable, System.Collections.Generic.IEnumerable<bool>
+    public sealed partial class FlagArray : System.Collections.IEnumerable, System.Collections.Generic.IEnumerable<bool>
     {
         private void chg()
         {
