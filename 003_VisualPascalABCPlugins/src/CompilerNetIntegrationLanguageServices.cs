@@ -683,14 +683,12 @@ namespace VisualPascalABCPlugins
                 case 5: return ui.GetImageIndex(CompletionItemKind.Field);
                 case 6: return ui.GetImageIndex(CompletionItemKind.Variable);
                 case 7: return ui.GetImageIndex(CompletionItemKind.Type);
-                case 8: return ui.GetImageIndex(CompletionItemKind.Property);
-                case 9: return ui.GetImageIndex(CompletionItemKind.Constructor);
-                case 10: return ui.GetImageIndex(CompletionItemKind.TemplateField);
-                case 13: return ui.GetImageIndex(CompletionItemKind.Event);
-                case 14: return ui.GetImageIndex(CompletionItemKind.Operator);
+                case 9: return ui.GetImageIndex(CompletionItemKind.Unit);
+                case 10: return ui.GetImageIndex(CompletionItemKind.Property);
                 case 20: case 21: return ui.GetImageIndex(CompletionItemKind.Constant);
-                case 22: return ui.GetImageIndex(CompletionItemKind.Unit);
-                case 23: return ui.GetImageIndex(CompletionItemKind.Library);
+                case 23: return ui.GetImageIndex(CompletionItemKind.Event);
+                case 24: return ui.GetImageIndex(CompletionItemKind.Operator);
+                case 25: return ui.GetImageIndex(CompletionItemKind.TemplateField);
                 default: return ui.GetImageIndex(CompletionItemKind.Type);
             }
         }
