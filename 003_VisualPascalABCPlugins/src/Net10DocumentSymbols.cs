@@ -125,6 +125,7 @@ namespace VisualPascalABCPlugins
 
         private void Renamed(object sender, WorkbenchDocumentEventArgs e)
         {
+            Attach(e.Document);
             Cancel();
             if (ReferenceEquals(current, e.Document)) current = null;
             dirty = true;
@@ -154,6 +155,7 @@ namespace VisualPascalABCPlugins
             // Cleared before the request, so an edit made during the fetch sets it again and
             // forces another round.
             dirty = false;
+            Cancel();
             var source = new CancellationTokenSource();
             request = source;
             long ticket = ++generation;
