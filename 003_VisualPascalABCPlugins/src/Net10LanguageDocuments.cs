@@ -209,12 +209,13 @@ namespace VisualPascalABCPlugins
         internal Task<object> DiscoverPackagesAsync(ICodeFileDocument document,
             string prefix, string packageId, CancellationToken cancellation)
         {
-            if (!active || disposed || !editors.ContainsKey(document) || client == null)
+            var connection = client;
+            if (!active || disposed || !editors.ContainsKey(document) || connection == null)
                 return Task.FromResult<object>(null);
             string uri = new Uri(System.IO.Path.GetFullPath(document.FileName)).AbsoluteUri;
             string method = packageId == null ? "pascalabc/searchNuGetPackages"
                 : "pascalabc/nugetPackageVersions";
-            return client.RequestAsync(method, new
+            return connection.RequestAsync(method, new
             {
                 uri,
                 prefix,
@@ -284,7 +285,7 @@ namespace VisualPascalABCPlugins
                             response = await client.RequestAsync("textDocument/definition", parameters, linked.Token).ConfigureAwait(false);
                         if (method == "textDocument/definition" || method == "textDocument/implementation")
                             foreach (var location in Net10NavigationTarget.ReadLocations(response))
-                                if (location.TryGetValue("uri", out object rawUri) && rawUri is string uriText
+                                if ((location.TryGetValue("uri", out object rawUri) || location.TryGetValue("targetUri", out rawUri)) && rawUri is string uriText
                                     && Uri.TryCreate(uriText, UriKind.Absolute, out Uri parsed) && parsed.Scheme == "pascalabc-metadata")
                                     location["metadata"] = await client.RequestAsync("pascalabc/metadata", new { uri = uriText }, linked.Token).ConfigureAwait(false);
                         connectionFailures.Clear();
