@@ -249,7 +249,7 @@ namespace VisualPascalABCPlugins
             if (ReferenceEquals(markedDocument, document) && marker != null &&
                 marker.Offset == start && marker.Length == end - start) return;
             ClearMark();
-            marker = new TextMarker(start, end - start, TextMarkerType.SolidBlock, Color.Blue);
+            marker = new TextMarker(start, end - start, TextMarkerType.Underlined, Color.Blue);
             markedDocument = document;
             area.Document.MarkerStrategy.AddMarker(marker);
             area.TextView.Cursor = Cursors.Hand;
