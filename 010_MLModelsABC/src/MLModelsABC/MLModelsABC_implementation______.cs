@@ -72,6 +72,7 @@ namespace MLModelsABC {
             var oldLength4 = 0;
             if (fMark != null) oldLength4 = fMark.Length;
             Array.Resize(ref fMark, fClassCount);
+            Array.Clear(fMark, 0, fMark.Length);
             
             var oldLength5 = 0;
             if (fTouched != null) oldLength5 = fTouched.Length;
