@@ -464,9 +464,15 @@ namespace Graph3D
   internal void SaveP(string fname)
   {
    StreamWriter sw = new StreamWriter(fname);
-   // The model is saved with its Transform, so the file keeps the rotation, scale and position.
-   XamlWriter.Save(model,sw);
-   sw.Close();
+   try
+   {
+    // The model is saved with its Transform, so the file keeps the rotation, scale and position.
+    XamlWriter.Save(model,sw);
+   }
+   finally
+   {
+    sw.Close();
+   }
   }
 
   public virtual void Save(string fname)
