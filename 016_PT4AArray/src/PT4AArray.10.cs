@@ -36,8 +36,8 @@ namespace PT4AArray
 
             pt.Data("N = ", n1);
 
-            // Here the bound is 70 and the lambda subtracts 4.
-            pt.Res(ArrGen<int>(n1, 70, (a) => { return a - 4; }));
+            // Here the bound is 70 and the lambda multiplies its argument by 2.
+            pt.Res(ArrGen<int>(n1, 70, (a) => { return a * 2; }));
             pt.SetTestCount(5);
         }
     }
