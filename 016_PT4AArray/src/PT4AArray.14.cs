@@ -34,7 +34,7 @@ namespace PT4AArray
             PT.Data("X = ", X);
             // The length 10 is fixed by the task statement, so X is the only value that changes
             // between test runs.
-            PT.Res(ArrGen(10, X, a => a * 1.1));
+            PT.Res(ArrGen(10, X * 1.1, a => a * 1.1));
             PT.SetTestCount(5);
             }
         }
