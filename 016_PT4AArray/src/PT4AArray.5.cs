@@ -52,10 +52,17 @@ namespace PT4AArray
 
         "Проверочный код (пожалуйста, не меняйте его. В окне ниже должна появиться строка 'Код проинятолько в том случае, если решение правильное.):");
       var M = PT4MakerNetX.PT4MakerNetX.Random(5, 20);
-      var A = ArrRandomInteger(M, 2, 5);
+      var N = PT4MakerNetX.PT4MakerNetX.Random(1, M);
+      var A = ArrRandomInteger(M, 2, 15);
+      pt.Data("N = ", N, "M = ", M);
       pt.Data(A);
-      // Average over int gives a double, e.g. [2, 3, 5, 4] gives 3.5.
-      pt.Res("", A.Average());
+      // Averages the odd elements whose indices, counted from 1, lie in [N; M]; above 5 gives the
+      // squares, else the count of elements less than 10.
+      var odd = A.Where((x, i) => i + 1 >= N && x % 2 != 0);
+      if (odd.Any() && odd.Average() > 5)
+        foreach (var x in A) pt.Res("", x * x);
+      else
+        pt.Res("", A.Count(x => x < 10));
       pt.SetTestCount(5);
     }
 
@@ -72,8 +79,8 @@ namespace PT4AArray
       var M = PT4MakerNetX.PT4MakerNetX.Random(5, 20);
       var A = ArrRandomInteger(M, 2, 5);
       pt.Data(A);
-      // Counts the elements equal to 5.
-      pt.Res("", A.Count(IsFive));
+      // Counts the elements less than 10.
+      pt.Res("", A.Count(x => x < 10));
       pt.SetTestCount(5);
     }
 
