@@ -40,8 +40,8 @@ namespace PT4AArray
       var hetvert = PT4MakerNetX.PT4MakerNetX.Random(0, 1) == 0;
       while (a.Any((int x) => x == 2) != hetvert) a = PABCSystem.ArrRandomInteger(n, 2, 5);
       pt.Data(a);
-      // The expected answer is true or false, namely whether any element equals 2.
-      pt.Res("", a.Where((int x) => x == 2).Any());
+      // The expected answer is the sum of the elements after the last 2, or -1 if no element equals 2.
+      pt.Res("", a.Any((int x) => x == 2) ? a.Skip(a.ToList().LastIndexOf(2) + 1).Sum() : -1);
       pt.SetTestCount(5);
     }
     /// <summary>
