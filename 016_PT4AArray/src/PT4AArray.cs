@@ -36,7 +36,7 @@ namespace PT4AArray
 		/// </summary>
 		public static System.Tuple<double,double >Random2x (double A, double B)
 		{
-			return System.Tuple.Create(PT4MakerNetX.PT4MakerNetX.Random(g.PABCSystem.Round(A*100),g.PABCSystem.Round(B*100))/100+g.PABCSystem.Random()*1e-7,PT4MakerNetX.PT4MakerNetX.Random(g.PABCSystem.Round(A*100),g.PABCSystem.Round(B*100))/100+g.PABCSystem.Random()*1e-7);
+			return System.Tuple.Create(PT4MakerNetX.PT4MakerNetX.Random(g.PABCSystem.Round(A*100),g.PABCSystem.Round(B*100))/100.0+g.PABCSystem.Random()*1e-7,PT4MakerNetX.PT4MakerNetX.Random(g.PABCSystem.Round(A*100),g.PABCSystem.Round(B*100))/100.0+g.PABCSystem.Random()*1e-7);
 		}
 		public static void TaskA1()
 		{
