@@ -34,6 +34,7 @@ namespace PT4TaskMakerNET_implementation______
 
         public static bool operator ==(NullBasedIntArray a, NullBasedIntArray b)
         {
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return ReferenceEquals(a, b);
             for (var i = 0; i < 205; i++)
                 if (a.NullBasedArray[i] != b.NullBasedArray[i])
                     return false;
@@ -42,6 +43,7 @@ namespace PT4TaskMakerNET_implementation______
 
         public static bool operator !=(NullBasedIntArray a, NullBasedIntArray b)
         {
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return !ReferenceEquals(a, b);
         	for (var i = 0; i < 205; i++)
                 if (a.NullBasedArray[i] != b.NullBasedArray[i])
                     return true;
