@@ -21,9 +21,9 @@ namespace xPT4AExam
             "2\r");
             int N = Random(4, 20);
             pt.Data("N = ", N);
-            // The expected result is N terms that start at 1, each 3 more than the one before. For
-            // N = 4 that is 1, 4, 7, 10.
-            pt.Res(ArrGen(N, 1, NextTermD04));
+            // The expected result is N terms that start at 3, each 3 more than the one before. For
+            // N = 4 that is 3, 6, 9, 12.
+            pt.Res(ArrGen(N, 3, NextTermD04));
             // The task is checked on nine tests.
             pt.SetTestCount(9);
         }
@@ -51,9 +51,8 @@ namespace xPT4AExam
             "2\r");
             int N = Random(4, 20);
             pt.Data("N = ", N);
-            // This gives the same result as TaskD04, because NextTermD05 also adds 3 and starts
-            // from the seed 1.
-            pt.Res(ArrGen(N, 1, NextTermD05));
+            // NextTermD05 also adds 3, but the sequence starts from the seed 0.
+            pt.Res(ArrGen(N, 0, NextTermD05));
             pt.SetTestCount(9);
         }
 
