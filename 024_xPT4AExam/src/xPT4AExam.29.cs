@@ -24,9 +24,9 @@ namespace xPT4AExam
 
 	  Data("N = ",n);
 
-	  // ArrGen starts at 100 and feeds each value to NextValue, so N = 4 sums 100+102+104+106 =
-	  // 412.
-	  Res("",ArrGen(n,100,NextValue).Sum());
+	  // ArrGen starts at 3 and adds 4 each step, so N = 4 sums 9+49+121+225 =
+	  // 404.
+	  Res("",ArrGen(n,3,x=>x+4).Select(x=>x*x).Sum());
 	  SetTestCount(9);
     }
     
@@ -47,8 +47,8 @@ var b=a;
 
 	  Data("N = ",n);
 
-	  // ArrGen passes indices 0..N-1, so N = 4 sums 1+4+9+16 = 30.
-	  Res("",ArrGen(n,SquareOfNext).Sum());
+	  // ArrGen passes indices 0..N-1, so N = 4 sums 2+36+150+392 = 580.
+	  Res("",ArrGen(n,i=>2*(i+1)*SquareOfNext(2*i)).Sum());
 	  SetTestCount(9);
     }
     
@@ -69,9 +69,9 @@ var b=a;
 
 	  Data("N = ",n);
 
-	  // With N = 4 this sums 1+8+27+64 = 100; N at most 20 keeps the total at 44100, far inside
+	  // With N = 4 this sums 2+324+3750+19208 = 23284; N at most 20 keeps the total inside
 	  // int.
-	  Res("",ArrGen(n,CubeOfNext).Sum());
+	  Res("",ArrGen(n,i=>2*(i+1)*SquareOfNext(2*i)*SquareOfNext(2*i)).Sum());
 	  SetTestCount(9);
     }
     
