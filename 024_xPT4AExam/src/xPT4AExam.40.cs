@@ -38,8 +38,8 @@ namespace xPT4AExam
 			{
 			return xPT4MakerNetX.xPT4MakerNetX.Random(1, 150);}
 			);pt.Data(arr);
-			// Counts odd two-digit values. Values below 10 and from 100 up are left out.
-			pt.Res( "", arr.Count(i => i.Between(10, 99) && PABCSystem.PABCSystem.Odd(i)));
+			// Counts values that are multiples of 7.
+			pt.Res( "", arr.Count(i => i % 7 == 0));
 			// The recorded answer is checked over 9 test runs.
 			pt.SetTestCount(9);
 		}
@@ -71,9 +71,8 @@ namespace xPT4AExam
 			{
 			return xPT4MakerNetX.xPT4MakerNetX.Random(1, 150);}
 			);pt.Data(arr);
-			// No value is above 150, so only 100 to 150 can fall in this range. The result is the
-			// count of even values among them.
-			pt.Res( "", arr.Count(i => i.Between(100, 999) && !PABCSystem.PABCSystem.Odd(i)));
+			// Counts values that are multiples of 7.
+			pt.Res( "", arr.Count(i => i % 7 == 0));
 			pt.SetTestCount(9);
 		}
 		public static void TaskI07()
@@ -88,9 +87,8 @@ namespace xPT4AExam
 			{
 			return xPT4MakerNetX.xPT4MakerNetX.Random(1, 150);}
 			);pt.Data(arr);
-			// As in TaskI06, only 100 to 150 can match here, and the odd values among them are
-			// counted.
-			pt.Res( "", arr.Count(i => i.Between(100, 999) && PABCSystem.PABCSystem.Odd(i)));
+			// As in TaskI06, values that are multiples of 7 are counted.
+			pt.Res( "", arr.Count(i => i % 7 == 0));
 			pt.SetTestCount(9);
 		}
 		public static void TaskI08()
@@ -105,8 +103,8 @@ namespace xPT4AExam
 			{
 			return xPT4MakerNetX.xPT4MakerNetX.Random(1, 150);}
 			);pt.Data(arr);
-			// Counts even two-digit values, from 10 to 99.
-			pt.Res( "", arr.Count(i => i.Between(10, 99) && !PABCSystem.PABCSystem.Odd(i)));
+			// Counts values that are multiples of 7.
+			pt.Res( "", arr.Count(i => i % 7 == 0));
 			pt.SetTestCount(9);
 		}
 		#endregion
