@@ -17,13 +17,13 @@ public partial class xPT4AExam
       // Кол-во чисел
       var n = Random(8, 20);
       PT4.Data("N = ", n );
-      // With at most 20 values from 1 to 99, any sum stays at or below 20 * 99 = 1980.
-      int[] a = ArrGen(n, _ => Random(1, 99));
+      // Values from 1 to 999, so that both three-digit and shorter numbers come up.
+      int[] a = ArrGen(n, _ => Random(1, 999));
       PT4.Data(a);
       
-      // Sums the values for which Odd is false; for 4, 7, 10 this gives 14. If no value qualifies,
-      // Sum returns 0.
-      PT4.Res("", (from ai in a where !Odd(ai) select ai).Sum() );
+      // Counts the three-digit values; for 4, 150, 999 this gives 2. If no value qualifies,
+      // Count returns 0.
+      PT4.Res("", (from ai in a where Math.Abs(ai) >= 100 && Math.Abs(ai) <= 999 select ai).Count() );
       PT4.SetTestCount(9);
     }
 
@@ -37,9 +37,9 @@ public partial class xPT4AExam
       int[] a = ArrGen(n, _ => Random(1, 99));
       PT4.Data(a);
       
-      // Sums the values for which Odd is true; for 4, 7, 10 this gives 7. If every value is even,
+      // Sums the values for which Odd is false; for 4, 7, 10 this gives 14. If every value is odd,
       // the result is 0.
-      PT4.Res("", (from ai in a where Odd(ai) select ai).Sum() );
+      PT4.Res("", (from ai in a where !Odd(ai) select ai).Sum() );
       PT4.SetTestCount(9);
     }
 
@@ -53,8 +53,8 @@ public partial class xPT4AExam
       int[] a = ArrGen(n, _ => Random(1, 99));
       PT4.Data(a);
       
-      // Sums the multiples of three; for 3, 5, 9 this gives 12.
-      PT4.Res("", (from ai in a where ai%(3)==0 select ai).Sum() );
+      // Counts the multiples of three; for 3, 5, 9 this gives 2.
+      PT4.Res("", (from ai in a where ai%(3)==0 select ai).Count() );
       PT4.SetTestCount(9);
     }
 
