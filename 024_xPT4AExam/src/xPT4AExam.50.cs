@@ -13,9 +13,9 @@ namespace xPT4AExam {
         {
             // нужно проверить, присутствует ли в числе N цифра 0 или нет
             xPT4MakerNetX.pt.NewTask(28, "Последовательности. Часть 3", 
-"Для какого наибольшего целого неотрицательного числа A выражение " + 
-"\r\nOr(N mod X > 5, NOT(N mod Y < Tx)) = 1\r\n истинно при любом целом " +
-"неотрицательном N?");
+"Дано целое неотрицательное число N. " + 
+"\r\nОпределите, есть ли в записи числа N цифра 0 " +
+"(True, если есть, и False в противном случае).");
             int N = xPT4MakerNetX.xPT4MakerNetX.Random(100, 9999999);
             // Draws that match no case keep the first N, so the result is a mix of three- to
             // seven-digit numbers.
@@ -71,9 +71,9 @@ namespace xPT4AExam {
             // Как и в предыдущем задании, только в этом будем считать сумму цифр
             // Нужно найти сумму цифр числа N
             xPT4MakerNetX.pt.NewTask(28, "Последовательности. Часть 3", 
-"Для какого наибольшего целого неотрицательного числа A выражение " + 
-"\r\nOr(N mod X > 5, NOT(N mod Y < Tx)) = 1\r\n истинно при любом целом " +
-"неотрицательном N?");
+"Дано целое неотрицательное число N. " + 
+"\r\nНайдите сумму цифр " +
+"числа N.");
             int N = xPT4MakerNetX.xPT4MakerNetX.Random(100, 9999999);
             switch(xPT4MakerNetX.xPT4MakerNetX.Random(1, 8)) {
 				case(1): N = xPT4MakerNetX.xPT4MakerNetX.Random(100, 999);
@@ -108,9 +108,9 @@ namespace xPT4AExam {
         public static void TaskK12()
         {
             xPT4MakerNetX.pt.NewTask(28, "Последовательности. Часть 3", 
-"Для какого наибольшего целого неотрицательного числа A выражение " + 
-"\r\nOr(N mod X > 5, NOT(N mod Y < Tx)) = 1\r\n истинно при любом целом " +
-"неотрицательном N?");
+"Дано целое неотрицательное число N. " + 
+"\r\nНайдите произведение нечётных цифр " +
+"числа N.");
             int N = xPT4MakerNetX.xPT4MakerNetX.Random(100, 9999999);
             switch(xPT4MakerNetX.xPT4MakerNetX.Random(1, 8)) {
 				case(1): N = xPT4MakerNetX.xPT4MakerNetX.Random(100, 999);
