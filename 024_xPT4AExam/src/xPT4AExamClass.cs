@@ -49,8 +49,8 @@ namespace xPT4AExam {
 
                 /// <summary>
                 /// Builds the companion exercise that expects a verdict on whether all three
-                /// integers are equal. The draw and the pair forcing are the same as in TaskA13,
-                /// but the verdict differs.
+                /// integers are equal. The draw is the same as in TaskA13, but the forcing makes
+                /// all three values match, and the verdict differs.
                 /// </summary>
                 public static void TaskA14() {
                     //- Параметры задания =======================================
@@ -62,17 +62,16 @@ namespace xPT4AExam {
                     int a = abc.Item1;
                     int b = abc.Item2;
                     int c = abc.Item3;
-                    // A pair is forced to match only when q equals 1. Otherwise the three values
+                    // All three are forced to match only when q equals 1. Otherwise the three values
                     // stay as Random3 returned them.
                     int q = xPT4MakerNetX.xPT4MakerNetX.Random(1,3);
                     if (q==1) {
-                       // Each case makes one pair equal and leaves the third value as drawn. The
-                       // branch by itself therefore never makes all three equal. "все совпадают"
-                       // comes up only if the third value already matched the pair as drawn.
+                       // Each case copies one value onto the other two, so all three match and
+                       // "все совпадают" comes up among the tests.
                        switch (xPT4MakerNetX.xPT4MakerNetX.Random(1,3)) {
-                         case 1: a=c; break;
-                         case 2: b=c; break;
-                         case 3: a=b; break;
+                         case 1: a=c; b=c; break;
+                         case 2: b=c; a=c; break;
+                         case 3: a=b; c=b; break;
                        }
                     }
                     // This must stay after the switch. The shown A, B and C are then the values
