@@ -53,6 +53,12 @@ namespace Compilers.Tests.ML
             Assert.True(cursor.MoveNext());
             Assert.Equal(1, cursor.Int("id"));
             Assert.Throws<MLException>(() => cursor.Str("id"));
+            // Quoted numbers load as numbers.
+            File.WriteAllText(file, "n,x\n\"1\",\"2.5\"\n3,4\n");
+            var quoted = DataFrame.FromCsv(file);
+            Assert.Equal(new[] { ColumnType.ctInt, ColumnType.ctFloat }, quoted.Schema.Types);
+            Assert.Equal(0, quoted["x"].MissingCount());
+            Assert.Equal(2, quoted["n"].Mean(), 9);
         }
 
         [Fact]
@@ -88,6 +94,8 @@ namespace Compilers.Tests.ML
             Assert.Equal(1, a.Transpose()[0, 1]);
             var eig = a.EigenSymmetric();
             Assert.Equal(new[] { 1.0, 3.0 }, eig.Item1.Data.Select(v => Math.Round(v, 6)).OrderBy(v => v));
+            // One rotation diagonalises a 2x2 matrix, so one iteration is enough.
+            Assert.Equal(3, a.EigenSymmetric(1e-12, 1).Item1.Data.Max(), 9);
             var pca = Blobs.PCA(1);
             // One component over two features; the blobs spread along the diagonal.
             Assert.Equal(2, pca.Item1.RowCount);
@@ -129,6 +137,10 @@ namespace Compilers.Tests.ML
             tree.Fit(Blobs, BlobClasses);
             string view = new DecisionTreeView(tree.fCore.fRoot, new[] { "x", "y" }, new[] { "low", "high" }).ToString();
             Assert.Contains("high", view);
+            // A copy's fit, or a refit, on more classes than the first fit had.
+            int[] four = { 0, 0, 1, 1, 2, 2, 3, 3 };
+            Assert.Equal(four, ((IClassifier)tree.Clone()).Fit(Blobs, four).Predict(Blobs));
+            Assert.Equal(four, tree.Fit(Blobs, four).Predict(Blobs));
         }
 
         [Fact]

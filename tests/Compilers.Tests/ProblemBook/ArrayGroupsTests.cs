@@ -23,6 +23,14 @@ namespace Compilers.Tests.ProblemBook
             Assert.Equal(10, data.Length);
             Assert.All(data, x => Assert.InRange(x, 0, 10));
             Assert.Equal(new[] { data[0], data[9] }, a1.Results.Select(r => (double)r.Value));
+            // B9: the sum after the last 2, or -1 without a 2.
+            for (int test = 1; test <= 5; test++)
+            {
+                var b9 = Book.Run("B9", test);
+                int[] a = Ints(b9.Data[0]);
+                int last = System.Array.LastIndexOf(a, 2);
+                Assert.Equal(last < 0 ? -1 : a.Skip(last + 1).Sum(), Int(b9.Results[0]));
+            }
         }
 
         [Fact]

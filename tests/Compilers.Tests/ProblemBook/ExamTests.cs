@@ -53,6 +53,19 @@ namespace Compilers.Tests.ProblemBook
             var h09 = Book.Run("H09", 1);
             double a = (double)h09.Data[0].Value, b = (double)h09.Data[1].Value, first = (double)h09.Results[0].Value;
             Assert.True(first < b && first + 4.1 >= b - 1e-9 && first <= a);
+            // J05 to J07: the count of three-digit numbers, the sum of the even ones, the count of
+            // multiples of 3.
+            void J(string task, System.Func<int[], int> answer)
+            {
+                var run = Book.Run(task, 3);
+                Assert.Equal(answer(((object[])run.Data[1].Value).Cast<int>().ToArray()), Int(run.Results[0]));
+            }
+            J("J05", v => v.Count(i => i >= 100 && i <= 999));
+            J("J06", v => v.Where(i => i % 2 == 0).Sum());
+            J("J07", v => v.Count(i => i % 3 == 0));
+            // G08: 2*1 + 4*9 + 6*25 + ... of N terms.
+            var g08 = Book.Run("G08", 5);
+            Assert.Equal(Enumerable.Range(1, Int(g08.Data[0])).Sum(k => 2 * k * (2 * k - 1) * (2 * k - 1)), Int(g08.Results[0]));
         }
     }
 }
