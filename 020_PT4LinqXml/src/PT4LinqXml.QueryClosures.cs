@@ -6,7 +6,7 @@ using PT4;
 
 namespace PT4LinqXml
 {
-    // The closure classes of the queries in PT4LinqXml.4.cs and the small helpers of the debt tasks.
+    // The closure classes of the queries in PT4LinqXml.Tasks52-60.cs and the small helpers of the debt tasks.
     public partial class PT4LinqXml : TaskMaker
     {
         // The attributes of an element that stand in the namespace ss2.
