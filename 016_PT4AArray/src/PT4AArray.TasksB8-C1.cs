@@ -37,8 +37,8 @@ namespace PT4AArray
       var a = PABCSystem.ArrRandomInteger(n, 2, 5);
       // Picks in advance whether the array will contain a 2, and the loop below regenerates it
       // until it matches, so arrays without any 2 are not left to chance in the tests.
-      var hetvert = PT4MakerNetX.PT4MakerNetX.Random(0, 1) == 0;
-      while (a.Any((int x) => x == 2) != hetvert) a = PABCSystem.ArrRandomInteger(n, 2, 5);
+      var hasTwo = PT4MakerNetX.PT4MakerNetX.Random(0, 1) == 0;
+      while (a.Any((int x) => x == 2) != hasTwo) a = PABCSystem.ArrRandomInteger(n, 2, 5);
       pt.Data(a);
       // The expected answer is the sum of the elements after the last 2, or -1 if no element equals 2.
       pt.Res("", a.Any((int x) => x == 2) ? a.Skip(a.ToList().LastIndexOf(2) + 1).Sum() : -1);
