@@ -41,7 +41,7 @@ namespace PT4AArray
       while (a.Any((int x) => x == 2) != hasTwo) a = PABCSystem.ArrRandomInteger(n, 2, 5);
       pt.Data(a);
       // The expected answer is the sum of the elements after the last 2, or -1 if no element equals 2.
-      pt.Res("", a.Any((int x) => x == 2) ? a.Skip(a.ToList().LastIndexOf(2) + 1).Sum() : -1);
+      pt.Res("", hasTwo ? a.Skip(System.Array.LastIndexOf(a, 2) + 1).Sum() : -1);
       pt.SetTestCount(5);
     }
     /// <summary>

@@ -23,7 +23,7 @@ public partial class xPT4AExam
       
       // Counts the three-digit values; for 4, 150, 999 this gives 2. If no value qualifies,
       // Count returns 0.
-      PT4.Res("", (from ai in a where Math.Abs(ai) >= 100 && Math.Abs(ai) <= 999 select ai).Count() );
+      PT4.Res("", (from ai in a where ai >= 100 && ai <= 999 select ai).Count() );
       PT4.SetTestCount(9);
     }
 

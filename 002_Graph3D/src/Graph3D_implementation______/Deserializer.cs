@@ -35,7 +35,6 @@ namespace Graph3D_implementation______
 				BinaryFormatter bf = new BinaryFormatter();
 				bf.Binder = new CustomBinder(); 
 				res = bf.Deserialize(fs) as Object3D;
-				fs.Close();
 			}
 			
 		}
