@@ -10,7 +10,11 @@ if [ "${1:-}" = "test" ]; then
     status=0
     dotnet test Compilers.sln -c Release --no-build -nologo -v minimal 2>&1 | tee "$log" || status=1
     runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-    timeout -k 10 900 xvfb-run -a mono "$runner" tests/Compilers.Net48.Tests/bin/Compilers.Net48.Tests/Release/net48/Compilers.Net48.Tests.dll -noshadow -appdomains denied 2>&1 | tee -a "$log" || status=1
+    if ! timeout -k 10 900 xvfb-run -a mono "$runner" tests/Compilers.Net48.Tests/bin/Compilers.Net48.Tests/Release/net48/Compilers.Net48.Tests.dll -noshadow -appdomains denied 2>&1 | tee -a "$log"; then
+        # Mono can abort its timer thread while the process shuts down after the summary; the
+        # runner's summary then decides.
+        grep -qE 'Compilers\.Net48\.Tests +Total: [0-9]+, Errors: 0, Failed: 0,' "$log" || status=1
+    fi
     # dotnet test: "Failed: F, Passed: P, ..."; xunit console: "Total: T, Errors: E, Failed: F, ...".
     read -r p1 f1 < <(grep -oE 'Failed: +[0-9]+, Passed: +[0-9]+' "$log" | awk -F'[:,] +' '{p+=$4; f+=$2} END {print p+0, f+0}')
     read -r p2 f2 < <(grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' "$log" | awk -F'[:,] +' '{t+=$2; f+=$4+$6} END {print t-f, f+0}')
