@@ -20,6 +20,10 @@ namespace Graph3D_implementation______
             var A = System.Reflection.Assembly.GetExecutingAssembly();
             var s = typeName + ", " + A.ToString();
             res = Type.GetType(s);
+            // A null result would let the formatter bind the type itself, so a type from
+            // outside this assembly is refused here.
+            if (res == null)
+                throw new System.Runtime.Serialization.SerializationException("Type " + typeName + " is not in " + A.GetName().Name);
             return res;
         }
         
