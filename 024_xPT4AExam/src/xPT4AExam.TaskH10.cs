@@ -33,22 +33,22 @@ NewTask(28,
 "END;\n" +
 "write(nmx,' ',nm);\n" +
 "</pre>\n");
-Tuple<double, double> ab = Random2x(10.0, 90.0);
-double A = ab.Item1;
-double B = ab.Item2;
-// Redraws both bounds until A is strictly greater than B, so an equal pair is also drawn again.
-while (!(A > B))
+Tuple<int, int> ab = Random2(10, 90);
+int A = ab.Item1;
+int B = ab.Item2;
+// Redraws both bounds until A ≤ B, as the program shown requires.
+while (!(A <= B))
 {
-ab = Random2x(10.0, 90.0);
+ab = Random2(10, 90);
 A = ab.Item1;
 B = ab.Item2;
 }
 Data("A = ", A, "B = ", B);
-// Only elements strictly above B count toward the answer; an element equal to B does not.
-int result = 
-ArrGen(100, A, hk).Where(x=>(x > B))
-.Count();
-Res("", result);
+// The program prints the largest and then the smallest of the s[i] = 2i² - 9i + 1 (i from 1 to
+// 100) that lie outside [A; B], starting from nmx = 0 and nm = 999.
+var result = 
+ArrGen(100, i => 2 * (i + 1) * (i + 1) - 9 * (i + 1) + 1).Where(x=>(x < A || x > B));
+Res("", Math.Max(0, result.Max()), "", Math.Min(999, result.Min()));
 SetTestCount(9);
 }
 /// <summary>
