@@ -11,7 +11,7 @@ namespace xPT4AExam
 Бейсик
 DIM N, R, B, M AS INTEGER
 INPUT N
-B = 4
+B = 10
 M = 0
 DO WHILE N > 0
 R = N MOD 10
@@ -51,7 +51,7 @@ PRINT M");
 Бейсик
 DIM N, R, B, M AS INTEGER
 INPUT N
-B = 4
+B = 10
 M = 0
 DO WHILE N > 0
 R = N MOD 10
@@ -87,7 +87,7 @@ PRINT M");
 Бейсик
 DIM N, R, B AS INTEGER
 INPUT N
-B = 4
+B = 10
 L = 0
 DO WHILE N > 0
 R = N MOD 10
@@ -138,7 +138,7 @@ PRINT L");
 Бейсик
 DIM N, R, B, M AS INTEGER
 INPUT N
-B = 4
+B = 10
 M = 0
 DO WHILE N > 0
 R = N MOD 10
