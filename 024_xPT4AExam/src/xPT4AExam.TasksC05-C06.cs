@@ -30,9 +30,7 @@ public static void TaskC05()
                     break;
 
                 case 4:
-                    // This range spans four to six digits, so an input such as 250000 still
-                    // expects 4.
-                    pt.Data("", xPT4MakerNetX.xPT4MakerNetX.Random(1000, 999999));
+                    pt.Data("", xPT4MakerNetX.xPT4MakerNetX.Random(1000, 9999));
                     break;
 
             }
@@ -46,15 +44,15 @@ public static void TaskC06()
             int var_a = xPT4MakerNetX.xPT4MakerNetX.Random(120, 200);
             pt.Data("", var_a);
 
-            // For integers the bounds leave no gap: 120 to 160, then 161 to 180, then everything
-            // above 180.
+            // For integers the bounds leave no gap: 120 to 160 is medium, 161 to 180 low, and
+            // everything above 180 high, as the task text says.
             if (var_a >= 120 && var_a <= 160)
             {
-                pt.Res("", "низкий");
+                pt.Res("", "средний");
             }
             else if (var_a >= 161 && var_a <= 180)
             {
-                pt.Res("", "средний");
+                pt.Res("", "низкий");
             }
             else
             {
