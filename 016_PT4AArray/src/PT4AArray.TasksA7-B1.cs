@@ -23,11 +23,12 @@ namespace PT4AArray
         {
             pt.NewTask(46, "Вывод элементов массива", "Дан массив. Вывести все элементы, кратные 3.\n\nВыходные данные\n\nВывести подряд все элементы массива, кратные 3.");
             var n = PT4MakerNetX.PT4MakerNetX.Random(5, 11);
-            var a = PABCSystem.ArrRandomReal(n,0,99);
+            var a = PABCSystem.ArrRandomInteger(n,0,99);
             pt.Data("N = ",n);
             pt.Data(a);
-            // This picks indices 0, 3, 6, ..., so n = 7 gives three elements.
-            pt.Res(a.Where((x,i) => i % 3 == 0));
+            // The values that are multiples of 3, in their order; the values are integers, so
+            // that the remainder is exact.
+            pt.Res(a.Where(x => x % 3 == 0));
             pt.SetTestCount(5);
         }
         
