@@ -23,6 +23,9 @@ namespace Compilers.Tests.ProblemBook
             Assert.Equal(10, data.Length);
             Assert.All(data, x => Assert.InRange(x, 0, 10));
             Assert.Equal(new[] { data[0], data[9] }, a1.Results.Select(r => (double)r.Value));
+            // A8: the values that are multiples of 3.
+            var a8 = Book.Run("A8", 2);
+            Assert.Equal(Ints(a8.Data[1]).Where(x => x % 3 == 0), Ints(a8.Results[0]));
             // B9: the sum after the last 2, or -1 without a 2.
             for (int test = 1; test <= 5; test++)
             {

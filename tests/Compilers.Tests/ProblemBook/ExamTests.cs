@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using PT4Engine;
 using Xunit;
 
@@ -66,6 +67,27 @@ namespace Compilers.Tests.ProblemBook
             // G08: 2*1 + 4*9 + 6*25 + ... of N terms.
             var g08 = Book.Run("G08", 5);
             Assert.Equal(Enumerable.Range(1, Int(g08.Data[0])).Sum(k => 2 * k * (2 * k - 1) * (2 * k - 1)), Int(g08.Results[0]));
+            // C05: the number of digits of the number shown. C06: a pulse of 120 to 160 is medium,
+            // 161 to 180 low, and above that high.
+            for (int test = 1; test <= 9; test++)
+            {
+                var c05 = Book.Run("C05", test);
+                Assert.Equal(Int(c05.Data[0]).ToString().Length, Int(c05.Results[0]));
+                var c06 = Book.Run("C06", test);
+                int pulse = Int(c06.Data[0]);
+                Assert.Equal(pulse <= 160 ? "средний" : pulse <= 180 ? "низкий" : "высокий", (string)c06.Results[0].Value);
+            }
+            // H10: what the program shown prints, the largest and then the smallest s[i] outside [A; B].
+            var h10 = Book.Run("H10", 2);
+            var outside = Enumerable.Range(1, 100).Select(i => 2 * i * i - 9 * i + 1).Where(v => v < Int(h10.Data[0]) || v > Int(h10.Data[1]));
+            Assert.Equal(new[] { System.Math.Max(0, outside.Max()), System.Math.Min(999, outside.Min()) }, h10.Results.Select(Int));
+            // K01: the algorithm shown, run on the N shown with the B that it sets.
+            var k01 = Book.Run("K01", 1);
+            int divisor = int.Parse(Regex.Match(k01.Text, @"B = (\d+)").Groups[1].Value), odd = 0;
+            for (int v = Int(k01.Data[0]); v > 0; v /= divisor)
+                if (v % 10 % 2 == 1)
+                    odd++;
+            Assert.Equal(odd, Int(k01.Results[0]));
         }
     }
 }
